@@ -1,0 +1,9 @@
+using Assets.Scripts.GameLogic;
+using DebugUtils;
+
+/// <summary>
+/// Even while empty, the file only compiles if both imported namespaces exist.
+/// </summary>
+public class GetInfoPlustParamsBinding
+{
+}
