@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Com.Utils;
 using UnityEngine;
 
 public class CommonUtils : MonoBehaviour
@@ -10,7 +9,7 @@ public class CommonUtils : MonoBehaviour
     /// s elapsed the colour is 20% of the way. endColor is set after the loop so the final colour
     /// is exact.
     /// </summary>
-    public static IEnumerator LerpSpriteColor(List<tk2dSprite> sprites, float time, Color startColor, Color endColor, float delay)
+    public static IEnumerator LerpSpriteColor(List<tk2dSprite> sprites, float time, Color startColor, Color endColor, float delay = 0f)
     {
         yield return new WaitForSeconds(delay);
         float elapsedTime = 0f;
@@ -29,7 +28,7 @@ public class CommonUtils : MonoBehaviour
     /// <summary>
     /// The same fade, applied to text labels.
     /// </summary>
-    public static IEnumerator LerpSpriteColor(List<tk2dTextMesh> labels, float time, Color startColor, Color endColor, float delay)
+    public static IEnumerator LerpSpriteColor(List<tk2dTextMesh> labels, float time, Color startColor, Color endColor, float delay = 0f)
     {
         yield return new WaitForSeconds(delay);
         float elapsedTime = 0f;

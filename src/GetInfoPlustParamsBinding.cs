@@ -1,5 +1,3 @@
-using Assets.Scripts.GameLogic;
-using DebugUtils;
 
 /// <summary>
 /// Even while empty, the file only compiles if both imported namespaces exist.

@@ -29,7 +29,7 @@ namespace Assets.Scripts.Com
         /// <summary>
         /// endAchiveEvent is kept statically, so each call replaces the previous caller's callback.
         /// </summary>
-        public static void CheckAchiveForRecieved(Action noAchiveEvent, Action endAchiveEvent, bool isItem)
+        public static void CheckAchiveForRecieved(Action noAchiveEvent = null, Action endAchiveEvent = null, bool isItem = false)
         {
             _endAchiveEvent = endAchiveEvent;
             _self._achiveForRecived.Clear();

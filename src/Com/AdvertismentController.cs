@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Com.Achives;
-using Assets.Scripts.Com.Maps;
 using Assets.Scripts.Com.Scenes;
 using Assets.Scripts.Com.Services;
 using Assets.Scripts.Com.Services.Advertisment;
 using Assets.Scripts.Com.Services.Advertisment.AdMob;
-using Assets.Scripts.Com.Services.BackgroundMusic;
 using Assets.Scripts.Com.Services.InApp;
 using Assets.Scripts.Com.Services.Statistic;
-using Enums;
+using static Assets.Scripts.Com.Enums;
 using Heyzap;
 using UnityEngine;
 
@@ -64,7 +62,7 @@ namespace Assets.Scripts.Com
       {
         // Counts as a first start until the FixikRank1 achievement counter passes 3, so a counter
         // of 0 to 3 suppresses full-screen ads.
-        return !(AchiveDirectory.GetAchiveCounter(AchiveDirectory.FindAchiveViaEnum(Achives.FixikRank1)) > 3);
+        return !(AchiveDirectory.GetAchiveCounter(AchiveDirectory.FindAchiveViaEnum(Enums.Achives.FixikRank1)) > 3);
       }
     }
 
@@ -92,7 +90,7 @@ namespace Assets.Scripts.Com
 	    if (!_isRequestStarted && !_isAdInitialized)
 	    {		    
 		    _isRequestStarted = true;
-		    InternetConnection.CheckConnection(InternetSuccesses, InternetFailed);
+		    InternetConnection.CheckConnection(InternetSuccesses, InternetFailed, InternetConnection.ConnectionLostMessage.none);
 	    }
     }
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Battery.Controllers;
+using Battery.Controllers;
 using Assets.Scripts.Com.Scenes;
 using Assets.Scripts.Com.Services;
 using Assets.Scripts.Com.Services.InApp;

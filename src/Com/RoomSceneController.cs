@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Com.ChameleonCore.Abstraction;
-using Assets.Scripts.Com.ChameleonCore.Core.WorldObject;
 using Assets.Scripts.Com.Rooms;
 using Assets.Scripts.Com.Services;
 using Assets.Scripts.Com.Services.InApp;

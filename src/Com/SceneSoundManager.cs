@@ -72,7 +72,7 @@ namespace Assets.Scripts.Com
             {
                 // In any other language the call does nothing: IsPlayed and CurrentClipID stay
                 // unchanged.
-                if (LocalizationManager.CurrentLocalization.Language == LocalizationManager.Language.Russian)
+                if (LocalizationManager.CurrentLocalization.Language == LocalizationLanguage.Russian)
                 {
                     sound.IsPlayed = true;
                     sound.CurrentClipID = id;

@@ -2,7 +2,7 @@ namespace Assets.Scripts.Game
 {
     #region using directives
 
-    using AndaForceExtensions.com.andaforce.arazect.collections.generic.extension;
+    using Assets.Scripts.Com;
 
     using System.Collections.Generic;
 

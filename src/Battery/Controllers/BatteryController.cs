@@ -1,7 +1,7 @@
 using System;
 using Battery.Data;
 using Assets.Scripts.Com;
-using Assets.Scripts.Com.Enums;
+using static Assets.Scripts.Com.Enums;
 using Battery.Views;
 using Newtonsoft.Json;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using Assets.Scripts.Com.Enums;
+using static Assets.Scripts.Com.Enums;
 namespace Battery.Data
 {
     /// <summary>

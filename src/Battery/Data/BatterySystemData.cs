@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Com;
-using Assets.Scripts.Com.Enums;
+using static Assets.Scripts.Com.Enums;
 using Newtonsoft.Json;
 using UnityEngine;
 

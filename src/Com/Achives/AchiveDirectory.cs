@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Assets.Scripts.Com.Services.Localization;
-using Assets.Scripts.Com.Utils;
 
 namespace Assets.Scripts.Com.Achives
 {

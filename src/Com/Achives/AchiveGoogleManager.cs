@@ -1,6 +1,4 @@
-using Assets.Scripts.Com.Configs;
-using Assets.Scripts.Com.Enums;
-using Assets.Scripts.Com.Sounds;
+using static Assets.Scripts.Com.Enums;
 using UnityEngine;
 
 namespace Assets.Scripts.Com.Achives

@@ -14,7 +14,7 @@ namespace Assets.Scripts.Com.Cartoon
         /// </summary>
         private void Start()
         {
-            if (LocalizationManager.CurrentLocalization.Language != Localization.ENG)
+            if (LocalizationManager.CurrentLocalization.Language != LocalizationLanguage.English)
             {
                 gameObject.SetActive(false);
             }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.Scripts.Com.Battery.Controllers;
+using Battery.Controllers;
 namespace Assets.Scripts.Com.Game
 {
 	/// <summary>

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Assets.Scripts.Com.Battery.Controllers;
+using Battery.Controllers;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using MiniJSON;
 
 namespace Assets.Scripts.Com.Game
 {

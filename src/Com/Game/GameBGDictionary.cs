@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.PlatformDependent;
-using Assets.Scripts.Providers;
 using UnityEngine;
 
 namespace Assets.Scripts.Com.Game

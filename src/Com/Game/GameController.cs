@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Com.Enums;
+using static Assets.Scripts.Com.Enums;
 using Assets.Scripts.Com.Game;
 using Assets.Scripts.Com.Scenes;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Com.Achives;
-using Assets.Scripts.Com.StatisticEvents;
-using AssemblyCSharp;
 
 namespace Assets.Scripts.Com.Game
 {
@@ -127,7 +125,7 @@ namespace Assets.Scripts.Com.Game
             //Taking phase one parts
             _phaseOneParts = _gameBrokenParts
                 .Where(a => a.GetPartType() == BrokenPartType.ShadingPart
-                        || a.GetPartType() == BrokenPartType.SelfComplitePart
+                        || a.GetPartType() == BrokenPartType.SimpleShowHidePart
                         || a.GetPartType() == BrokenPartType.ShadingCompositPart
                         || (a.GetPartType() == BrokenPartType.CompositePart && a.GetInstrument() != Instruments.none))
                 .ToList();

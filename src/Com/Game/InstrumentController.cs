@@ -118,7 +118,7 @@ namespace Assets.Scripts.Com.Game
         private void AddInstument(Enums.Instruments newInstrument)
         {
             // None means the part needs no tool, so it gets no panel entry.
-            if (newInstrument == Enums.Instruments.None)
+            if (newInstrument == Enums.Instruments.none)
                 return;
 
             var instrumentInList = FindInstrumentsSceneData(newInstrument);

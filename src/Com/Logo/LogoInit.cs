@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Assets.Scripts.Com.Scenes;
 using UnityEngine;
-using Assets.Scripts.Com.Enums;
+using static Assets.Scripts.Com.Enums;
 
 
 namespace Com.Logo

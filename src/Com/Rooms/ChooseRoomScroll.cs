@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Com.Controllers;
 using UnityEngine;
 
 namespace Assets.Scripts.Com.Rooms

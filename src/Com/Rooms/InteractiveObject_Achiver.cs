@@ -1,9 +1,7 @@
 using UnityEngine;
 
-using DarkTonic.MasterAudio;
 
 using Assets.Scripts.Com.Achives;
-using Assets.Scripts.Com.QuestsDir;
 
 
 namespace Assets.Scripts.Com.Rooms

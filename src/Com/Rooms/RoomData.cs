@@ -1,5 +1,4 @@
 using UnityEngine;
-using Enums = Assets.Scripts.Com.ChameleonCore.Abstraction.Enums;
 
 namespace Assets.Scripts.Com.Rooms
 {

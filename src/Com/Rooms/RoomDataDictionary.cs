@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Enums = Assets.Scripts.Com.ChameleonCore.Abstraction.Enums;
 
 namespace Assets.Scripts.Com.Rooms
 {

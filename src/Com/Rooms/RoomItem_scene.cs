@@ -106,7 +106,7 @@ namespace Assets.Scripts.Com.Rooms
         {
             GlobalConsts.ItemForGameLevel = _itemType;
             GlobalConsts.LevelForBackFromGame = _itemsController.GetLevel();
-            FindObjectOfType<LevelChanger>().StartLoadLevel(Enums.Level.Game, true);
+            FindObjectOfType<LevelChanger>().StartLoadLevel(Enums.Level.Game, true, false);
         }
 
 

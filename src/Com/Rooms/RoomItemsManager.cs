@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Com.Achives;
 using Assets.Scripts.Com.Scenes;
-using Assets.Scripts.Core;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Com.Characters;
 
 namespace Assets.Scripts.Com.Rooms
 {

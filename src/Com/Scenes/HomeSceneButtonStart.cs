@@ -12,9 +12,9 @@ namespace Assets.Scripts.Com.Scenes
         {
             GlobalConsts.FromSide = Enums.FromSide.rigth;
 
-            // From the CloseDoors tutorial phase on, a random opened room loads, with LivingRoom
+            // Once the tutorial is over (phase none), a random opened room loads, with LivingRoom
             // as the fallback when none is opened. In any other phase the kitchen always loads.
-            if (FixicsStartTutorial.CurrentPhase == TutorialPhase.CloseDoors)
+            if (FixicsStartTutorial.CurrentPhase == FixicsStartTutorial.TutorialPhase.none)
             {
                 var roomData = RoomDataDictionary.GetRandomOpenedRoom();
                 Enums.Level nextLevel;

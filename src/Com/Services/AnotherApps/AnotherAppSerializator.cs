@@ -2,7 +2,6 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 
-using Assets.Scripts.Com.Models;
 using UnityEngine;
 
 namespace Assets.Scripts.Com.Services.AnotherApps

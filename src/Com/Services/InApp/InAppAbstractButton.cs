@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Core.Controllers;
 
 namespace Assets.Scripts.Com.Services.InApp
 {

@@ -1,4 +1,3 @@
-using Assets.Scripts.Core.Controllers;
 using System.Collections.Generic;
 using UnityEngine;
 namespace Assets.Scripts.Com.Services.InApp

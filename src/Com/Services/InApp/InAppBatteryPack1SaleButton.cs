@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Core.Controllers;
 using UnityEngine;
 
 namespace Assets.Scripts.Com.Services.InApp

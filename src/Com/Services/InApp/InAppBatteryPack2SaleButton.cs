@@ -1,4 +1,3 @@
-using Assets.Scripts.Core.Controllers;
 using UnityEngine;
 using System.Collections.Generic;
 

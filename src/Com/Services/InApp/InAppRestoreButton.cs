@@ -1,4 +1,3 @@
-using Assets.Scripts.Core.Controllers;
 
 namespace Assets.Scripts.Com.Services.InApp
 {
