@@ -83,5 +83,20 @@ namespace Player
 			mesh.text = text;
 			return mesh;
 		}
+
+		// A prefab that a scene field points to: built as an asset, never live; the game copies it with Instantiate.
+		public static GameObject Prefab(Func<GameObject> build)
+		{
+			var outer = EngineHost.BuildingPrefab;
+			EngineHost.BuildingPrefab = true;
+			try
+			{
+				return build();
+			}
+			finally
+			{
+				EngineHost.BuildingPrefab = outer;
+			}
+		}
 	}
 }

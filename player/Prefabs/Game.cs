@@ -23,7 +23,7 @@ namespace Player
 		static readonly Tool[] ComboTools = { Tool.glue, Tool.soldering };
 		static readonly Tool[] FastenTools = { Tool.screwdriver, Tool.adjustableWrench, Tool.screwdriverStar, Tool.rivetGun };
 		// Seconds an instrument scrubs a grime, foam or paint part.
-		const float ScrubTime = 1f;
+		const float ScrubTime = 0.05f;
 
 		enum Kind { Hide, Show, Grime, Foam, Combo }
 
@@ -32,20 +32,35 @@ namespace Player
 			foreach (var bg in new[] { "commonBG", "bathroomBG", "cabinetBG", "laboratoryBG" })
 			{
 				var name = bg;
-				Builders["Game/BGs/" + name] = () => GameBG(name);
+				Builders["Game/BGs/" + name] = () => GameAsset(() => GameBG(name));
 			}
-			foreach (Tool tool in Enum.GetValues(typeof(Tool)))
+			foreach (Tool tool in Enum.GetValues(typeof(Tool)).Cast<Tool>().Where(t => t != Tool.none))
 			{
 				var t = tool;
-				Builders["Game/Instruments/" + ToolName(t)] = () => Instrument(t);
-				Builders["Game/Instruments/Help/" + ToolName(t)] = () => Look(ToolName(t) + "Hint");
+				Builders["Game/Instruments/" + ToolName(t)] = () => GameAsset(() => Instrument(t));
+				Builders["Game/Instruments/Help/" + ToolName(t)] = () => GameAsset(() => Look(ToolName(t) + "Hint"));
 			}
-			Builders["Game/HelpBubble"] = HelpBubble;
-			Builders["Game/TouchHelp"] = () => { var hand = Look("TouchHelp"); hand.AddComponent<HelpTrashBasket>(); return hand; };
+			Builders["Game/HelpBubble"] = () => GameAsset(HelpBubble);
+			Builders["Game/TouchHelp"] = () => GameAsset(() => { var hand = Look("TouchHelp"); hand.AddComponent<HelpTrashBasket>(); return hand; });
 			foreach (Enums.ItemType type in Enum.GetValues(typeof(Enums.ItemType)))
 			{
 				var t = type;
-				Builders["Game/Items/" + t] = () => Item(t);
+				Builders["Game/Items/" + t] = () => GameAsset(() => Item(t));
+			}
+		}
+
+		// Builds a prefab asset (not live in the scene; only its Instantiate copies are).
+		static GameObject GameAsset(Func<GameObject> build)
+		{
+			var outer = EngineHost.BuildingPrefab;
+			EngineHost.BuildingPrefab = true;
+			try
+			{
+				return build();
+			}
+			finally
+			{
+				EngineHost.BuildingPrefab = outer;
 			}
 		}
 
@@ -56,7 +71,7 @@ namespace Player
 		}
 
 		// A blank placeholder picture (a sprite that can be shown and hidden).
-		static GameObject Look(string name, GameObject parent = null, float x = 0f, float y = 0f, float alpha = 1f)
+		public static GameObject Look(string name, GameObject parent = null, float x = 0f, float y = 0f, float alpha = 1f)
 		{
 			var go = B.Go(name, parent, x, y);
 			B.Sprite(go).color = new Color(1f, 1f, 1f, alpha);

@@ -102,7 +102,7 @@ namespace Player
 			var swype = B.Add<RoomsCameraSwype>(camGo, "_roomTransform", room.Root.transform, "_buttonToRigthRoom", sideButtons[0], "_buttonToLeftRoom", sideButtons[1]);
 
 			// The bolt to find and the spider, each moved between its places by its controller.
-			var bolt = B.Go("Bolt", room.Root, 0f, 0f, 0.5f);
+			var bolt = B.Go("Bolt", room.Root, -5.6f, -5f);
 			B.Box(bolt, 0.6f, 0.6f);
 			var boltFixic = B.Go("BoltFixic", bolt, 0f, 0.8f);
 			var fixicRenderer = boltFixic.AddComponent<MeshRenderer>();
@@ -110,7 +110,7 @@ namespace Player
 			B.Add<RoomBolt>(bolt, "_fixico", B.Sprite(boltFixic), "_puffPrefab", Asset("Puff"), "_boltRenderers", new List<Renderer> { bolt.AddComponent<MeshRenderer>() },
 				"_fixicoRenderers", new List<Renderer> { fixicRenderer });
 			B.Add<RoomBoltController>(B.Go("BoltController"), "_element", bolt.transform, "_elementWPs", Places(room.Root, "BoltPlace", -5f, -5.6f, -1.9f, 1.9f, 5.6f));
-			var spider = B.Go("Spider", room.Root, 0f, 0f, 0.5f);
+			var spider = B.Go("Spider", room.Root, 5.6f, 5.6f);
 			B.Box(spider, 0.8f, 0.8f).enabled = false;
 			B.Add<RoomSpiderController>(B.Go("SpiderController"), "_spider", B.Add<RoomSpider>(spider), "_element", spider.transform,
 				"_elementWPs", Places(room.Root, "SpiderPlace", 5.6f, -5.6f, -1.9f, 1.9f, 5.6f));
@@ -169,8 +169,8 @@ namespace Player
 				case L.LivingRoom:
 					Toy<InteractiveObject>(room, "GodCow", 1.6f, Enums.Achives.GodCow);
 					var garland = room.Place("Garland", 0f);
-					B.Add<NewYearGarland>(garland, "_garlandWps", Places(garland, "GarlandPlace", 0.5f, -1f, 0f, 1f), "_glowingTransform", Child(garland, "Glow"),
-						"_glowingSprite", Sprites(garland, "GlowSprite")[0]);
+					B.Add<NewYearGarland>(garland, "_garlandWps", Places(garland, "GarlandPlace", 0.5f, -1f, 0f, 1f), "_glowingTransform", Child(garland.transform, "Glow"),
+						"_glowingSprite", Sprites(garland.transform, "GlowSprite")[0]);
 					break;
 				case L.KitchenRoom:
 					var board = room.Place("MagnetBoard", 0f);

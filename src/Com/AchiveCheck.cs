@@ -77,7 +77,7 @@ namespace Assets.Scripts.Com
                     item.transform.parent = achiveObj.transform.FindChild("bg");
                     item.transform.localScale = Vector3.one;
                     item.transform.localPosition = new Vector3(0, 0, -0.1f);
-                    var achiveRank = achiveObj.GetComponent<AchiveShow>().Init(achive, null);
+                    var achiveRank = achiveObj.GetComponent<AchiveShow>().Init(achive, ShowNextAchive);
                     achiveObj.GetComponent<Animator>().SetTrigger(AchivePlayState);
                     SceneSoundManager.SoundPlayWithID("Achive_Recieved_Music", 0);
                     // The parameter value is the rank string returned by Init.

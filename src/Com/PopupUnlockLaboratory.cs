@@ -114,8 +114,8 @@ namespace Assets.Scripts.Com
 
         void CheckRoomUnlock()
         {
-            // Unlocks only at exactly 50 repaired, not above.
-            if (GlobalConsts.CountRepairedToUnlockLaboratory == RepairedCountToUnlock)
+            // Unlocks from 50 repaired on.
+            if (GlobalConsts.CountRepairedToUnlockLaboratory >= RepairedCountToUnlock)
             {
                 StartCoroutine(UnlockRoomAnim());
             }

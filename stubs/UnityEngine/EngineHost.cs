@@ -36,7 +36,6 @@ namespace UnityEngine
 
 		// All live root GameObjects (for the player's `scene` command).
 		public static IEnumerable<GameObject> Objects { get { return LiveGameObjects().Where(g => g.transform.parent == null); } }
-		public static string LoadedLevel { get { return levelName; } }
 
 		public static void RegisterScene(string name, Action build)
 		{

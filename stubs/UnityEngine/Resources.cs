@@ -20,7 +20,7 @@ namespace UnityEngine
 	{
 		public static Object Load(string path)
 		{
-			Object o = EngineHost.ResourceProvider != null ? EngineHost.ResourceProvider(path) : null;
+			Object o = EngineHost.LoadAsset(path);
 			return o != null ? o : LoadData(path);
 		}
 

@@ -46,8 +46,8 @@ namespace Assets.Scripts.Com.Rooms
             // child is missing.
             if (_item.Broken)
             {
-                // This static counter is zeroed by GameRoomInit, which runs before every Init call
-                // in StartManager.
+                // This static counter is zeroed by StartManager before every Init call, tutorial
+                // starts included.
                 RoomItemsManager.CountBrokenItems++;
                 var drytsTyts = Instantiate(_itemsController.DrytsTytsPrefab) as GameObject;
                 var wp = GetComponentsInChildren<Transform>().First(a => a.tag == wpTag);

@@ -78,6 +78,7 @@ namespace Assets.Scripts.Com.Rooms
         {
             // Counted on every start, including tutorial starts, and read later by IsAdOnLoad.
             _sceneCounter++;
+            CountBrokenItems = 0;
 
             if (FixicsStartTutorial.CurrentPhase == FixicsStartTutorial.TutorialPhase.none)
             {

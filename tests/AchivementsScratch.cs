@@ -1,0 +1,57 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Tests
+{
+	public class AchivementsScratch
+	{
+		readonly ITestOutputHelper _o;
+		public AchivementsScratch(ITestOutputHelper o) { _o = o; }
+
+		static IEnumerable<object> Comps(object go) { return ((IEnumerable)go.GetType().GetField("components", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(go)).Cast<object>(); }
+		static object P(object o, string n) { var pr = o.GetType().GetProperty(n); return pr != null ? pr.GetValue(o) : o.GetType().GetField(n).GetValue(o); }
+
+		static void Walk(object go, List<string> parts, string path)
+		{
+			var cs = Comps(go).ToList();
+			var r = cs.FirstOrDefault(c => c.GetType().Name.EndsWith("Renderer"));
+			bool shown = r != null && (bool)P(r, "enabled");
+			foreach (var c in cs)
+			{
+				if (c.GetType().Name == "tk2dTextMesh" && shown) parts.Add(path + ":'" + P(c, "text") + "'");
+				if (c.GetType().Name == "tk2dSprite") parts.Add(path + "#" + P(c, "spriteId") + (shown ? "" : "(hidden)") + " " + P(c, "color"));
+			}
+			foreach (var t in ((IEnumerable)P(go, "transform")).Cast<object>()) Walk(P(t, "gameObject"), parts, path + "/" + P(P(t, "gameObject"), "name"));
+		}
+
+		public static string Look(Device d, string name)
+		{
+			var parts = new List<string>();
+			foreach (var go in (IEnumerable)d.Static("UnityEngine.GameObject", "FindGameObjectsWithTag", "AchivementMedal"))
+			{
+				var t = P(go, "transform"); var path = "";
+				for (var x = t; x != null; x = P(x, "parent")) path = P(P(x, "gameObject"), "name") + "/" + path;
+				parts.Add(path + " shown=" + P(Comps(go).First(c => c.GetType().Name.EndsWith("Renderer")), "enabled") + " id=" + P(Comps(go).First(c => c.GetType().Name == "tk2dSprite"), "spriteId"));
+			}
+			return string.Join("\n", parts);
+		}
+
+		[Fact]
+		public void Explore()
+		{
+			var d = new Device();
+			d.Run("wait 3");
+			foreach (var kv in new Dictionary<string, int> { { "AchiveCamera", 3 }, { "AchiveCameraForResived", 2 }, { "FixikRank1", 3 }, { "FixikRank1ForResived", 1 } })
+				d.Static("UnityEngine.PlayerPrefs", "SetInt", kv.Key, kv.Value);
+			_o.WriteLine(d.Run("wait 5\ntap StartButton\nwait 4\ntap AchiveWindow\nwait 0.4"));
+			_o.WriteLine(Look(d, ""));
+			_o.WriteLine(d.Run("wait 0.5"));
+			_o.WriteLine(Look(d, ""));
+		}
+	}
+}
