@@ -41,6 +41,37 @@ namespace Tests
 			return string.Join("\n", parts);
 		}
 
+		public static string LookAt(Device d, string name)
+		{
+			var parts = new List<string>();
+			Walk(d.Static("UnityEngine.GameObject", "Find", name), parts, name);
+			return string.Join(" | ", parts);
+		}
+
+		[Fact]
+		public void Google()
+		{
+			var d = new Device();
+			d.Run("wait 3");
+			var asm = d.Static("Assets.Scripts.Com.Scenes.RoomItems", "Items").GetType().GetGenericArguments()[0].Assembly;
+			var en = asm.GetType("Assets.Scripts.Com.Enums+Achives");
+			d.Static("Assets.Scripts.Com.Achives.AchiveDirectory", "AchivePlusOne", Enum.Parse(en, "Drill"));
+			d.Static("Assets.Scripts.Com.Achives.AchiveDirectory", "AchivePlusOne", Enum.Parse(en, "Camera"));
+			d.Static("Assets.Scripts.Com.Achives.AchiveDirectory", "ReparedItemPlusOne");
+			_o.WriteLine(d.Run("wait 5\ntap AchievementsButton\nwait 3\ntap GoogleButton"));
+		}
+
+		[Fact]
+		public void Board()
+		{
+			var d = new Device();
+			d.Run("wait 3");
+			foreach (var kv in new Dictionary<string, int> { { "Bolt", 4 }, { "GodCow", 1 }, { "AchiveCamera", 3 }, { "FixikRank1", 3 } })
+				d.Static("UnityEngine.PlayerPrefs", "SetInt", kv.Key, kv.Value);
+			d.Run("wait 5\ntap AchievementsButton\nwait 3");
+			foreach (var n in new[] { "Bolt", "GodCow", "Camera", "FixikRank1", "Spider", "NewYearTree" }) _o.WriteLine(LookAt(d, n));
+		}
+
 		[Fact]
 		public void Explore()
 		{

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -20,6 +22,15 @@ namespace Tests
 			var first = Boot(server);
 			first.Run(Home);
 			return Boot(server, first.Data);
+		}
+
+		// Collects the exceptions the game's scripts throw in this boot (the engine logs them and goes on).
+		static List<Exception> Errors(Device d)
+		{
+			var errors = new List<Exception>();
+			var engine = ((Delegate)d.Static("UnityEngine.EngineHost", "ScriptError")).Method.DeclaringType.Assembly;
+			engine.GetType("UnityEngine.EngineHost").GetField("ScriptError").SetValue(null, (Action<Exception>)errors.Add);
+			return errors;
 		}
 
 		[Fact]
@@ -64,6 +75,39 @@ namespace Tests
 			Assert.Contains("StartButton", home);
 			Assert.DoesNotContain("AnotherAppButton_", home);
 			Assert.False(Directory.Exists(Path.Combine(d.Data, "AppCache")) && Directory.GetFiles(Path.Combine(d.Data, "AppCache")).Any());
+		}
+
+		// A list whose icons could not be fetched (here: named on a host that is not mapped) leaves no app to show.
+		[Fact]
+		public void CachedListWithoutIconsIsNotOfferedAndNothingThrows()
+		{
+			var apps = Path.GetTempFileName();
+			File.WriteAllText(apps, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "apps.json")).Replace("appapi.example/icons", "cdn.example/icons"));
+			using (var server = new AppsServer.Server(0, apps))
+			{
+				var first = Boot(server);
+				var errors = Errors(first);
+				first.Run(Home);
+				var d = Boot(server, first.Data);
+				errors.AddRange(Errors(d));
+				var home = d.Run(Home + "tap MoreAppsButton\nwait 2\nscene");
+				Assert.True(File.Exists(Path.Combine(d.Data, "AppCache", "AnotherAppsCache.xml")));
+				Assert.Contains("StartButton", home);
+				Assert.Empty(errors);
+			}
+		}
+
+		// Each visit of the page starts at its first page and swipes through its pages once.
+		[Fact]
+		public void SecondVisitStartsAtTheFirstPageAndStopsAtTheLast()
+		{
+			using (var server = new AppsServer.Server(0))
+			{
+				var d = Cached(server);
+				d.Run(Home + "tap MoreAppsButton\nwait 2\nswipe -300\nwait 2\nback\nwait 2");
+				Assert.Contains("AnotherAppButton_1 (-10, 0)", d.Run("tap MoreAppsButton\nwait 2\nscene"));
+				Assert.Contains("AnotherAppButton_6 (-10, 0)", d.Run("swipe -300\nwait 2\nswipe -300\nwait 2\nscene"));
+			}
 		}
 	}
 }

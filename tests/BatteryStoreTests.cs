@@ -48,7 +48,12 @@ namespace Tests
 			var d = new Device();
 			var room = d.Run(ToKitchen + "\ntap LeftRoomButton\nwait 3\nscene");
 			Assert.Equal(5, Count(room, "BatteryPoint/Battery(Clone)"));
-			Assert.Equal(4, Count(d.Run("tap Battery(Clone)\nwait 2\nscene"), "Battery(Clone)"));
+			// the helper character may stand over the first one: a tap on it sends it away
+			for (var i = 0; i < 3 && Energy(d) == 30; i++)
+			{
+				d.Run("tap Battery(Clone)\nwait 2");
+			}
+			Assert.Equal(4, Count(d.Run("scene"), "Battery(Clone)"));
 			Assert.Equal(31, Energy(d));
 			Assert.Contains("{\"LevelType\":1,\"SpawnCount\":4}", d.Pref(Key));
 
@@ -65,11 +70,13 @@ namespace Tests
 		public void StoreAnswersUnpaidOfflineSaysSoAndOnlyATestsPaidAnswerAddsEnergyAndRemovesAds()
 		{
 			var d = new Device();
-			var unpaid = d.Run("wait 3\ntap BatteryCounter\nwait 1\ntap BuyPack1\nwait 1");
-			Assert.Contains("[store] purchase com.cytavan.fixikirepair.batteriespack1: not paid", unpaid);
+			d.Run("wait 3");
+			d.Static("Assets.Scripts.Com.PopupManager", "ShowPopup", 3);  // Popup.Sale: its home button shows on Saturdays only
+			var unpaid = d.Run("wait 1\ntap BuyPack1Sale\nwait 1\ntap ClosePopup\nwait 1");
+			Assert.Contains("[store] purchase com.cytavan.fixikirepair.batteriespack1sale: not paid", unpaid);
 			Assert.Equal(30, Energy(d));
 			Assert.False((bool)d.Static("Assets.Scripts.Com.Services.InApp.InAppEventListiner", "_isShowedConnectionToAppStore"));
-			var offline = d.Run("net off\ntap BuyPack2\nanswer yes\nnet on");
+			var offline = d.Run("tap BatteryCounter\nwait 1\nnet off\ntap BuyPack2\nanswer yes\nnet on");
 			Assert.Contains("[dialog] Attention | No internet connection", offline);
 			Assert.DoesNotContain("[store]", offline);
 

@@ -44,7 +44,8 @@ namespace Tests
 		public void ScrollButtonsMoveBetweenPagesAndTheMainPageShowsRichMedia()
 		{
 			var d = new Device();
-			var top = d.Run(Home + "tap UpButton\nwait 2\nscene");
+			Assert.Contains("[richmedia] show", d.Run(Home));
+			var top = d.Run("tap UpButton\nwait 2\nscene");
 			Assert.Contains("DownButton", top);
 			Assert.DoesNotContain("StartButton", top);
 			Assert.DoesNotContain("[richmedia]", top);
@@ -106,6 +107,18 @@ namespace Tests
 			Assert.DoesNotContain("[dialog]", top);
 			Assert.Contains("StartButton", top);
 			Assert.Contains("[dialog]", d.Run("back"));
+		}
+
+		// Coming back to the main page at any moment of the start button's pulse, it grows back and takes taps again.
+		[Fact]
+		public void StartButtonComesBackAfterEveryPageVisit()
+		{
+			var d = new Device();
+			d.Run(Home);
+			for (var i = 0; i < 8; i++)
+			{
+				Assert.Contains("StartButton", d.Run("tap UpButton\nwait 1.3\ntap DownButton\nwait 2\nscene"));
+			}
 		}
 	}
 }

@@ -24,6 +24,8 @@ namespace Tests
 			gc.GetField("LevelForBackFromGame").SetValue(null, Enum.Parse(lv, "KitchenRoom"));
 			d.Static("UnityEngine.Application", "LoadLevel", "GameScene");
 			_o.WriteLine(d.Run(System.IO.File.ReadAllText("/tmp/cmds.txt")));
+			foreach (var k in (Environment.GetEnvironmentVariable("PREFS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+				_o.WriteLine(k + "=" + d.Static("UnityEngine.PlayerPrefs", "GetInt", k, -99) + " " + d.Pref(k));
 		}
 	}
 }

@@ -160,7 +160,7 @@ namespace Player
 		static BrokenPart_Init PartInit(GameObject item, string name, float x, GameObject broken)
 		{
 			var place = B.Go(name, item, x);
-			var spots = new List<Transform> { B.Go("Top", place, 0f, 2.5f).transform, B.Go("Bottom", place, 0f, -2.5f).transform };
+			var spots = new List<Transform> { B.Go("Top", place, 0f, 1.5f).transform, B.Go("Bottom", place, 0f, -1.5f).transform };
 			var data = new BrokenPart_InitData { PartBroken = broken, PartNotBroken = Look("Intact"), PartParents = spots };
 			return B.Add<BrokenPart_Init>(place, "_partsBroken", new List<BrokenPart_InitData> { data });
 		}
@@ -168,7 +168,7 @@ namespace Player
 		static GameObject Simple(Kind kind, int n)
 		{
 			var go = B.Go(new[] { "Junk", "Gap", "Dirt", "Hole", "Scratch" }[(int)kind]);
-			B.Box(go, 2f, 2f);
+			B.Box(go, 2.5f, 2.5f);
 			var sprites = new List<tk2dSprite> { Look("look", go, 0f, 0f, kind == Kind.Show || kind == Kind.Foam ? 0f : 1f).GetComponent<tk2dSprite>() };
 			switch (kind)
 			{
@@ -201,13 +201,13 @@ namespace Player
 		static GameObject Composite(int n)
 		{
 			var go = B.Go("OldPart");
-			Draggable(go, 2f);
+			Draggable(go, 2.5f);
 			Look("look", go).AddComponent<Animator>();
 			Look("Fasteners", go).tag = "FastenersSprites";
 			var bolts = Look("Bolts", go);
 			bolts.SetActive(false);
 			var tool = FastenTools[n % 4];
-			B.Add<BrokenPart_Сomposite>(go, "_panelPrefab", NewPart(n % 4), "_phaseOneInstrument", tool, "_phaseThreeInstrument", n % 3 == 2 ? Tool.none : tool,
+			B.Add<BrokenPart_Сomposite>(go, "_panelPrefab", NewPart(n % 4), "_phaseOneInstrument", tool, "_phaseThreeInstrument", n % 3 == 1 ? Tool.none : tool,
 				"_isShakeOnStart", n % 2 == 0, "_onObjects", new List<GameObject> { bolts },
 				"_showedSprites", new List<tk2dSprite> { Look("Glued", go, 0f, 0f, 0f).GetComponent<tk2dSprite>() },
 				"_hidedSprites", new List<tk2dSprite> { Look("Cracked", go).GetComponent<tk2dSprite>() });

@@ -46,7 +46,8 @@ namespace Player
 				InstrumentHelpPrefab = (GameObject)Resources.Load("Game/Instruments/Help/" + Prefabs.ToolName(t)),
 			}).ToList();
 
-			var block = B.Go("PomogatorBlock", (Transform)null, -8.2f, -4.5f, -2f);
+			// The helper and the toolbox, sliding out to the left at the end.
+			var block = B.Go("PomogatorBlock", B.Go("BottomLeft", (Transform)null, -8.2f, -4.5f, -2f));
 			var pomogator = B.Go("Pomogator", block);
 			B.Box(pomogator, 1.6f, 1.6f);
 			pomogator.AddComponent<Animator>();

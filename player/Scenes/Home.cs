@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.Scripts.Com;
+using Assets.Scripts.Com.Advertisment;
 using Assets.Scripts.Com.HomeScene;
 using Assets.Scripts.Com.PlatformController;
 using Assets.Scripts.Com.Scenes;
@@ -15,8 +16,8 @@ using UnityEngine;
 namespace Player
 {
 	// The home screen: four pages one above the other (0 top, 1 main, 2 "more apps", 3 spare) that the scroll buttons move
-	// between, the intro animation, the moving background, the battery counter, and the managers the game keeps from here
-	// on (back key, in-app listener, ads, game lock, the other-apps request).
+	// between, the intro animation, the moving background, the battery counter, the ads test-suite trigger, and the managers
+	// the game keeps from here on (back key, in-app listener, ads, game lock, the other-apps request).
 	public static partial class Scenes
 	{
 		static partial void RegisterHome()
@@ -55,7 +56,12 @@ namespace Player
 			B.Add<HomeSceneBackAnimController>(back, "_layers", layers);
 
 			var counter = Tappable<BatterySceneCountView>("BatteryCounter", null, 7.5f, 6f, 2f);
-			B.Set(counter, "_label", B.Text(B.Go("Count", counter.gameObject, 0f, 0f, -0.1f)));
+			B.Set(counter, "_label", B.Text(B.Go("Label", counter.gameObject, 0f, 0f, -0.1f)));
+			B.Go("BatteryIcon", counter.gameObject, -1f, 0f).tag = GlobalConsts.BATTERY_END_POINT_TAG;
+			var suite = B.Go("AdTestSuite", (Transform)null, 11.5f, -7f);
+			suite.AddComponent<tk2dUIItem>();
+			B.Box(suite, 1f, 1f);
+			B.Add<AdvertismentShowMediationTestSuite>(suite);
 
 			// The pages; the manager's Awake stacks them 15.36 apart with page 1 at the centre.
 			var screens = B.Go("Screens");

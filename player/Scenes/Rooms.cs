@@ -98,8 +98,8 @@ namespace Player
 				"_shadows", new List<tk2dSprite> { B.Sprite(B.Go("HelperShade", camGo, 0f, 0f, 6f)) }, "_showed", new Color(0f, 0f, 0f, 0.5f), "_hiden", new Color(0f, 0f, 0f, 0f),
 				"_buble", new List<tk2dSprite> { B.Sprite(B.Go("Bubble", fixic, 1.5f, 2f)) },
 				"_nolikBubleWP", B.Go("NolikBubbleWP", fixic, 1.5f, 2f).transform, "_simkaBubleWP", B.Go("SimkaBubbleWP", fixic, -1.5f, 2f).transform);
-			var sideButtons = new[] { right.GetComponent<Animator>(), left.GetComponent<Animator>() };
-			var swype = B.Add<RoomsCameraSwype>(camGo, "_roomTransform", room.Root.transform, "_buttonToRigthRoom", sideButtons[0], "_buttonToLeftRoom", sideButtons[1]);
+			var swype = B.Add<RoomsCameraSwype>(camGo, "_roomTransform", room.Root.transform, "_buttonToRigthRoom", right.GetComponent<Animator>(),
+				"_buttonToLeftRoom", left.GetComponent<Animator>());
 
 			// The bolt to find and the spider, each moved between its places by its controller.
 			var bolt = B.Go("Bolt", room.Root, -5.6f, -5f);
@@ -360,17 +360,7 @@ namespace Player
 		// A prefab asset (not in the scene) that the scripts copy with Instantiate.
 		static GameObject Asset(string name)
 		{
-			EngineHost.BuildingPrefab = true;
-			try
-			{
-				var go = B.Go(name, (Transform)null);
-				B.Sprite(go);
-				return go;
-			}
-			finally
-			{
-				EngineHost.BuildingPrefab = false;
-			}
+			return B.Prefab(() => B.Sprite(B.Go(name, (Transform)null)).gameObject);
 		}
 	}
 }

@@ -165,8 +165,7 @@ namespace Assets.Scripts.Com
 							// default
 							default:
 								// Moved and stationary phases apply the per-frame finger delta
-								// directly; a finger already past the swipe distance is no tap.
-								if (Mathf.Abs(_touchStartPos - _currentX) > GlobalConsts.MinCameraDeltaX) IsLoadAvalibal = false;
+								// directly.
 								RoomGoToNewPos (_currentX - _lastX);
 								break;
 						}

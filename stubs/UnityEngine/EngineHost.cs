@@ -11,6 +11,7 @@ namespace UnityEngine
 	{
 		public static float FrameDeltaTime = 1f / 30f;
 		public static event Action FrameStarted;                   // each frame after input is set, before Start/Update
+		public static event Action Updated;                        // each frame after the scripts' Update (tk2d's UI manager runs here)
 		public static Action<string> Report = Console.WriteLine;    // what the device shows
 		public static Func<string, Object> ResourceProvider;        // Resources.Load asks this first
 		public static Action<Exception> ScriptError = e => Console.Error.WriteLine("Exception: " + e);  // an exception in a script (Unity logs it and goes on)
@@ -63,6 +64,7 @@ namespace UnityEngine
 					if (!mb.started && mb.awoken && mb.isActiveAndEnabled && !mb.destroyed) { mb.started = true; Call(mb, "Start", null, false); }
 				foreach (MonoBehaviour mb in live)
 					if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Call(mb, "Update", null, false);
+				try { Updated?.Invoke(); } catch (Exception e) { ScriptError(e); }
 				RunInvokes();
 				RunCoroutines(false);
 				foreach (MonoBehaviour mb in behaviours.ToArray())

@@ -69,9 +69,9 @@ namespace Assets.Scripts.Com.Achives
                     break;
                 case Enums.AchivesRanks.Rank1:
                     SetSpritesColor(_recievedAchiveColor);
-                    // 999999 serves as the marker that there is no second rank, in which case the
-                    // label is left as it is.
-                    if (achiveData.RequiredCount.AchiveRank2 != 999999)
+                    // 999999 or more (AchiveDirectory also writes 9999999) marks that there is no second
+                    // rank, in which case the label is left as it is.
+                    if (achiveData.RequiredCount.AchiveRank2 < 999999)
                     {
                         SetAchiveRequirementLabel(LocalizationManager.GetLocalizationObjectByKey(LocalizationKey.AchiveRequirementRank2), (achiveData.RequiredCount.AchiveRank2 - AchiveDirectory.GetAchiveCounter(achiveData)).ToString());
                     }

@@ -41,8 +41,8 @@ namespace Assets.Scripts.Com.Achives
             _label.font = LocalizationManager.CurrentFont;
             _label.Commit();
             
-            // Looks up the medal in the whole scene by tag, not only under this popup.
-            var medal = GameObject.FindGameObjectWithTag("AchivementMedal");
+            // Looks up the medal by tag under this popup only: the one closing before it is still there.
+            var medal = GetComponentsInChildren<Transform>().Select(a => a.gameObject).FirstOrDefault(a => a.CompareTag("AchivementMedal"));
             if (medal != null)
             {
                 switch (AchiveDirectory.IsAchiveComplete(achive.Achive))

@@ -20,8 +20,8 @@ public static class tk2dUIManager
 	/// <summary>Hooks the manager to the engine's frames; called by every tk2dUIItem's Awake, safe to call again.</summary>
 	public static void Install()
 	{
-		EngineHost.FrameStarted -= Tick;
-		EngineHost.FrameStarted += Tick;
+		EngineHost.Updated -= Tick;
+		EngineHost.Updated += Tick;
 	}
 
 	/// <summary>Enabled cameras, the one drawn last (highest depth) first.</summary>
