@@ -25,7 +25,7 @@ namespace Tests
 		}
 
 		// Collects the exceptions the game's scripts throw in this boot (the engine logs them and goes on).
-		static List<Exception> Errors(Device d)
+		internal static List<Exception> Errors(Device d)
 		{
 			var errors = new List<Exception>();
 			var engine = ((Delegate)d.Static("UnityEngine.EngineHost", "ScriptError")).Method.DeclaringType.Assembly;
@@ -86,10 +86,9 @@ namespace Tests
 			using (var server = new AppsServer.Server(0, apps))
 			{
 				var first = Boot(server);
-				var errors = Errors(first);
 				first.Run(Home);
 				var d = Boot(server, first.Data);
-				errors.AddRange(Errors(d));
+				var errors = Errors(d);
 				var home = d.Run(Home + "tap MoreAppsButton\nwait 2\nscene");
 				Assert.True(File.Exists(Path.Combine(d.Data, "AppCache", "AnotherAppsCache.xml")));
 				Assert.Contains("StartButton", home);

@@ -34,7 +34,7 @@ namespace Tests
 			Assert.Equal(1, PrefInt(d, "SOUND_STATE"));
 			Assert.Equal(0f, Volume(d));
 			var again = new Device(d.Data);
-			again.Run(Home);
+			Assert.DoesNotContain("[sound] home music", again.Run(Home));
 			Assert.Equal(0f, Volume(again));
 			again.Run("tap SoundButton");
 			Assert.Equal(1f, Volume(again));
@@ -44,6 +44,7 @@ namespace Tests
 		public void ScrollButtonsMoveBetweenPagesAndTheMainPageShowsRichMedia()
 		{
 			var d = new Device();
+			var errors = AnotherAppsTests.Errors(d);
 			Assert.Contains("[richmedia] show", d.Run(Home));
 			var top = d.Run("tap UpButton\nwait 2\nscene");
 			Assert.Contains("DownButton", top);
@@ -52,6 +53,7 @@ namespace Tests
 			var main = d.Run("tap DownButton\nwait 2\nscene");
 			Assert.Contains("[richmedia] show", main);
 			Assert.Contains("StartButton", main);
+			Assert.Empty(errors);
 		}
 
 		[Fact]

@@ -10,7 +10,7 @@ namespace UnityEngine
 		public readonly List<string> Triggers = new List<string>();   // every trigger set, in order
 		public string LastTrigger { get; private set; }
 
-		public void SetTrigger(string name) { Triggers.Add(name); LastTrigger = name; }
+		public void SetTrigger(string name) { Triggers.Add(name); LastTrigger = name; EngineHost.Report("[anim] " + gameObject.name + " " + name); }
 		public void SetBool(string name, bool value) { Parameters[name] = value; }
 		public void SetInteger(string name, int value) { Parameters[name] = value; }
 	}

@@ -21,7 +21,7 @@ namespace UnityEngine
 		{
 			if (clip == null) return;
 			_start = Time.time;
-			EngineHost.Report("[sound] " + clip.name);
+			if (AudioListener.volume > 0f && !AudioListener.pause) EngineHost.Report("[sound] " + clip.name);  // a muted device is silent
 		}
 		public void Stop() { _start = float.NegativeInfinity; }
 	}

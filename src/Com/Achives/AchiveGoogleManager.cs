@@ -19,7 +19,7 @@ namespace Assets.Scripts.Com.Achives
 
         public static void AchiveInc(string id)
         {
-            if (_isConnected)
+            if (_isConnected && !string.IsNullOrEmpty(id))
             {
                 GooglePlayManager.instance.IncrementAchievementById(id, 1);
             }

@@ -149,11 +149,13 @@ namespace Assets.Scripts.Com.HomeScene
         }
 
         /// <summary>
-        /// Pulses between scale 1.1 and 1 in a 1.6 s cycle, restarting itself without end.
+        /// Pulses between scale 1.1 and 1 in a 1.6 s cycle, restarting itself without end; it skips
+        /// while the button takes no taps, so it cannot replace the screens manager's show tween.
         /// </summary>
         private IEnumerator AnimStartButton(float delay)
         {
             yield return new WaitForSeconds(delay);
+            if (_playButton.collider.enabled)
             iTween.ScaleTo(_playButton,
                 iTween.Hash("x", 1.1f,
                     "y", 1.1f,
@@ -163,6 +165,7 @@ namespace Assets.Scripts.Com.HomeScene
                 );
             yield return new WaitForSeconds(0.8f);
 
+            if (_playButton.collider.enabled)
             iTween.ScaleTo(_playButton,
                 iTween.Hash("x", 1f,
                     "y", 1f,

@@ -90,8 +90,7 @@ namespace Assets.Scripts.Com.Services.AnotherApps
     [SerializeField] private HomeSceneAnotherAppScreenShow _buttonObg;
     private GestureDirection _direction;
     /// <summary>
-    /// Static, so the page index is kept across scene loads while the steps and pages lists are
-    /// rebuilt.
+    /// Static; each Init rebuilds the steps and pages lists and starts again at the first page.
     /// </summary>
     private static int _currentPosition;
     private bool _isUp;
@@ -108,11 +107,10 @@ namespace Assets.Scripts.Com.Services.AnotherApps
       if (AbstractAnotherAppsRequest.IsCacheExist)
       {
         _anotherApps.Clear();
-        // Apps whose icon is not cached are dropped; if none remain, Random.Range(0, 0) returns 0
-        // and indexing the empty list throws.
+        // Apps whose icon is not cached are dropped; if none remain, the page is not offered.
         _anotherApps = AnotherAppSerializator.LoadAppsFromCache().Apps.Where(a => AnotherAppSerializator.IsAppIconCacheExist(a)).ToList();
-        _buttonObg.IsButtonAvalibale = true;
-        if (_buttonSprite != null)
+        _buttonObg.IsButtonAvalibale = _anotherApps.Count > 0;
+        if (_buttonSprite != null && _anotherApps.Count > 0)
         {
           StartCoroutine(LoadIcon(_anotherApps[UnityEngine.Random.Range(0, _anotherApps.Count)]));
         }
@@ -176,6 +174,10 @@ namespace Assets.Scripts.Com.Services.AnotherApps
       {
         Destroy(child.gameObject);        
       }
+      _steps.Clear();
+      _pages.Clear();
+      _currentPosition = 0;
+      UpdateCameraMove(0f);
 
       // Rounds up so a partial page still gets a dot: 11 apps at 5 per page make 3 pages.
       int pageCount = (int) Mathf.Ceil((float) _anotherApps.Count/_countAppOnPage);
