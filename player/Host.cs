@@ -48,6 +48,7 @@ namespace Player
 			EngineHost.HostMap = hosts;
 			EngineHost.InternetReachable = net;
 			EngineHost.Report = Print;
+			EngineHost.ScriptError = e => Print("[exception] " + e);
 		}
 
 		public void Print(string line)

@@ -24,15 +24,6 @@ namespace Tests
 			return Boot(server, first.Data);
 		}
 
-		// Collects the exceptions the game's scripts throw in this boot (the engine logs them and goes on).
-		internal static List<Exception> Errors(Device d)
-		{
-			var errors = new List<Exception>();
-			var engine = ((Delegate)d.Static("UnityEngine.EngineHost", "ScriptError")).Method.DeclaringType.Assembly;
-			engine.GetType("UnityEngine.EngineHost").GetField("ScriptError").SetValue(null, (Action<Exception>)errors.Add);
-			return errors;
-		}
-
 		[Fact]
 		public void ListAndIconsAreCachedAndTheMoreAppsPageShowsThemInPagesThatSwipe()
 		{
@@ -88,11 +79,10 @@ namespace Tests
 				var first = Boot(server);
 				first.Run(Home);
 				var d = Boot(server, first.Data);
-				var errors = Errors(d);
 				var home = d.Run(Home + "tap MoreAppsButton\nwait 2\nscene");
 				Assert.True(File.Exists(Path.Combine(d.Data, "AppCache", "AnotherAppsCache.xml")));
 				Assert.Contains("StartButton", home);
-				Assert.Empty(errors);
+				Assert.DoesNotContain("[exception]", string.Join("\n", d.Output));
 			}
 		}
 

@@ -44,7 +44,6 @@ namespace Tests
 		public void ScrollButtonsMoveBetweenPagesAndTheMainPageShowsRichMedia()
 		{
 			var d = new Device();
-			var errors = AnotherAppsTests.Errors(d);
 			Assert.Contains("[richmedia] show", d.Run(Home));
 			var top = d.Run("tap UpButton\nwait 2\nscene");
 			Assert.Contains("DownButton", top);
@@ -53,7 +52,7 @@ namespace Tests
 			var main = d.Run("tap DownButton\nwait 2\nscene");
 			Assert.Contains("[richmedia] show", main);
 			Assert.Contains("StartButton", main);
-			Assert.Empty(errors);
+			Assert.DoesNotContain("[exception]", string.Join("\n", d.Output));
 		}
 
 		[Fact]

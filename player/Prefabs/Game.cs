@@ -247,13 +247,14 @@ namespace Player
 			switch (type)
 			{
 				case Enums.ItemType.H_ElectricMeter:
-					for (var i = 0; i < 8; i++)
+					// Five black barrels and a red one; two broken black ones and a broken red one.
+					var kinds = new[] { 0, 0, 0, 0, 0, 1, 2, 2, 3 };
+					for (var i = 0; i < kinds.Length; i++)
 					{
 						var barrel = B.Go("Barrel" + i, body, i * 0.5f - 2f);
 						var numbers = Look("numbers", barrel).GetComponent<tk2dSprite>();
-						if (i < 5) B.Add<ElectricMeterBarrel>(barrel, "_numbers", numbers);
-						else if (i == 5) B.Add<ElectricMeterBarrelRed>(barrel, "_numbers", numbers);
-						else B.Add<ElectricMeterBarrelBroken>(barrel, "_numbers", numbers);
+						var t = new[] { typeof(ElectricMeterBarrel), typeof(ElectricMeterBarrelRed), typeof(ElectricMeterBarrelBroken), typeof(ElectricMeterBarrelRedBroken) }[kinds[i]];
+						B.Set(barrel.AddComponent(t), "_numbers", numbers);
 					}
 					B.Add<ElectrickMeterLine>(B.Go("Line", body, 1f));
 					break;

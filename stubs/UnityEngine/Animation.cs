@@ -19,7 +19,7 @@ namespace UnityEngine
 	{
 		public string LastPlayed { get; private set; }
 		public bool isPlaying { get { return LastPlayed != null; } }
-		public bool Play(string animation) { LastPlayed = animation; return true; }
+		public bool Play(string animation) { LastPlayed = animation; EngineHost.Report("[anim] " + gameObject.name + " " + animation); return true; }
 		public void Stop() { LastPlayed = null; }
 	}
 }

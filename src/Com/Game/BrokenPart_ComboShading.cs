@@ -68,7 +68,6 @@ namespace Assets.Scripts.Com.Game
 				// Instead of fading out, every sprite tints from its current colour to _color over
 				// 0.5 s.
 				_sprites.ForEach(a =>  a.ChangeColor(0.5f, a.color, _color));
-				PartRepairComplete();
 				Deactivate();
 				break;
 			}

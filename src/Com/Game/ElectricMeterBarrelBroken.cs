@@ -15,13 +15,15 @@ namespace Assets.Scripts.Com.Game
         [SerializeField]
         protected tk2dSprite _numbers;
 
+        private int _spriteId;
+
         #endregion
 
         #region Static variables
 
         /// <summary>
-        /// Shared static pool of four sprite ids; a fifth instance finds it empty and
-        /// Random.Range(0, 0) gives an invalid index.
+        /// Shared static pool of four sprite ids; each Start takes one and OnDestroy puts it back,
+        /// so at most four instances can be alive at once.
         /// </summary>
         private static List<int> _spitesIds = new List<int> { 10, 11, 12, 13 };
 
@@ -32,8 +34,13 @@ namespace Assets.Scripts.Com.Game
         private void Start()
         {
             int ind = Random.Range(0, _spitesIds.Count);
-            this._numbers.SetSprite(_spitesIds[ind]);
+            this._numbers.SetSprite(_spriteId = _spitesIds[ind]);
             _spitesIds.RemoveAt(ind);
+        }
+
+        private void OnDestroy()
+        {
+            _spitesIds.Add(_spriteId);
         }
 
         #endregion
