@@ -75,6 +75,7 @@ namespace Assets.Scripts.Com.Game
             GlobalConsts.LoadWithBrokenItem = false;
             _item = GlobalConsts.ItemForGameLevel;
             _itemObj = RoomItems.FindItemViaEnum(_item);
+            StatisticEventParam = _itemObj.StatisticEventParam;
 
             //log
             var param = new Dictionary<string, string> { { StatisticEvents.GetStatisticParamKey(StatisticEventParam), "LevelStart"} };
