@@ -211,6 +211,10 @@ namespace Player
 				var p = c.bounds.center;
 				Print(string.Format(CultureInfo.InvariantCulture, "  {0} ({1:0.##}, {2:0.##})", PathOf(c.transform), p.x, p.y));
 			}
+			foreach (var t in UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>().Where(a => !string.IsNullOrEmpty(a.text)))
+			{
+				Print("  \"" + t.text.Replace("\n", " ") + "\" on " + PathOf(t.transform));
+			}
 		}
 	}
 }

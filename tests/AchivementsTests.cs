@@ -8,11 +8,15 @@ using Xunit;
 
 namespace Tests
 {
-	// Achievements: earning them in a room (the window), the Achivements board, Google Play and the cartoons. Counters are the
-	// game's own PlayerPrefs (a repair counts as GameController does: AchivePlusOne(item) and ReparedItemPlusOne).
+	// Achievements: earning them in a room (the window), the Achivements board, Google Play and the cartoons. Counters that a
+	// test prepares are the game's own PlayerPrefs.
 	public class AchivementsTests
 	{
 		const string Room = "wait 8\ntap StartButton\nwait 4\n";        // the tutorial kitchen, with its bolt
+		// The tutorial oven's repair (as GameTests plays it), then back in the kitchen.
+		const string OvenRepaired = "wait 5\ntap StartButton\nwait 3\ntap Oven\nwait 3\ndrag Hand(Clone) to Junk(Clone)\nwait 2\n" +
+			"drag BuildingFoam(Clone) to Hole(Clone)\nwait 2\ndrag Screwdriver(Clone) to OldPart(Clone)\nwait 2\ndrag OldPart(Clone) to TrashBasket\nwait 4\n" +
+			"drag NewPart(Clone) to OldPart(Clone)\nwait 3\ndrag Screwdriver(Clone) to OldPart(Clone)\nwait 6\ntap TydyschBackButton\nwait 4\n";
 		const string Board = "wait 8\ntap AchievementsButton\nwait 3\n";
 		const string Directory = "Assets.Scripts.Com.Achives.AchiveDirectory";
 
@@ -72,21 +76,21 @@ namespace Tests
 			Assert.Contains("achiveRecieved(Clone)/AchiveWindow", earned);
 			Assert.Contains("Bolt(Clone)#0 | Bolt finder", Look(d, "AchiveWindow"));
 			Assert.DoesNotContain("(Clone)/AchiveWindow", d.Run("tap AchiveWindow\nwait 1\nscene"));
+			Assert.DoesNotContain(d.Output, l => l.StartsWith("[exception]"));
 		}
 
 		[Fact]
 		public void TwoEarnedByOneRepairShowOneAfterTheOtherEachWithItsOwnMedal()
 		{
 			var d = new Device();
-			Counters(d, "AchiveCamera", 2, "FixikRank1", 2, "FixikRank2", 2, "FixikRank3", 2, "FixikRank4", 2);
-			PlusOne(d, "Camera");
-			d.Static(Directory, "ReparedItemPlusOne");
-			Assert.Contains("AchiveFixikRank1=AchiveRecived", d.Run(Room));
+			Counters(d, "AchiveOven", 2, "FixikRank1", 2, "FixikRank2", 2, "FixikRank3", 2, "FixikRank4", 2);
+			Assert.Contains("AchiveFixikRank1=AchiveRecived", d.Run(OvenRepaired));
 			var second = d.Run("tap AchiveWindow\nwait 3\nscene");
-			Assert.Contains("AchiveCamera=AchiveRecivedBronze", second);
+			Assert.Contains("AchiveOven=AchiveRecivedBronze", second);
 			Assert.Contains("(Clone)/AchiveWindow", second);
-			Assert.Contains("Medal#1 | Camera fixer", Look(d, "AchiveWindow"));
+			Assert.Contains("Medal#1 | Oven fixer", Look(d, "AchiveWindow"));
 			Assert.DoesNotContain("(Clone)/AchiveWindow", d.Run("tap AchiveWindow\nwait 3\nscene"));
+			Assert.DoesNotContain(d.Output, l => l.StartsWith("[exception]"));
 		}
 
 		[Fact]
@@ -100,6 +104,7 @@ namespace Tests
 			Assert.Equal("Spider catcher | 1 more for the first medal", Look(d, "Spider"));
 			Assert.True(X(d.Run("swipe -600\nwait 1\nscene"), "Camera/Cartoon") < X(board, "Camera/Cartoon") - 8f);
 			Assert.Contains("[scene] HomeScene", d.Run("tap HomeButton\nwait 3\nscene"));
+			Assert.DoesNotContain(d.Output, l => l.StartsWith("[exception]"));
 		}
 
 		[Fact]

@@ -22,45 +22,27 @@ namespace Player
 		static readonly Tool[] FoamTools = { Tool.buildingFoam, Tool.glassGlue };
 		static readonly Tool[] ComboTools = { Tool.glue, Tool.soldering };
 		static readonly Tool[] FastenTools = { Tool.screwdriver, Tool.adjustableWrench, Tool.screwdriverStar, Tool.rivetGun };
-		// Seconds an instrument scrubs a grime, foam or paint part.
+		// Seconds of scrubbing a grime, foam or paint part needs: short, as a drag of the player rests on the part a frame or two.
 		const float ScrubTime = 0.05f;
 
 		enum Kind { Hide, Show, Grime, Foam, Combo }
 
 		static partial void AddGame()
 		{
-			foreach (var bg in new[] { "commonBG", "bathroomBG", "cabinetBG", "laboratoryBG" })
+			foreach (var name in new[] { "commonBG", "bathroomBG", "cabinetBG", "laboratoryBG" })
 			{
-				var name = bg;
-				Builders["Game/BGs/" + name] = () => GameAsset(() => GameBG(name));
+				Builders["Game/BGs/" + name] = () => GameBG(name);
 			}
-			foreach (Tool tool in Enum.GetValues(typeof(Tool)).Cast<Tool>().Where(t => t != Tool.none))
+			foreach (var tool in Enum.GetValues(typeof(Tool)).Cast<Tool>().Where(t => t != Tool.none))
 			{
-				var t = tool;
-				Builders["Game/Instruments/" + ToolName(t)] = () => GameAsset(() => Instrument(t));
-				Builders["Game/Instruments/Help/" + ToolName(t)] = () => GameAsset(() => Look(ToolName(t) + "Hint"));
+				Builders["Game/Instruments/" + ToolName(tool)] = () => Instrument(tool);
+				Builders["Game/Instruments/Help/" + ToolName(tool)] = () => Look(ToolName(tool) + "Hint");
 			}
-			Builders["Game/HelpBubble"] = () => GameAsset(HelpBubble);
-			Builders["Game/TouchHelp"] = () => GameAsset(() => { var hand = Look("TouchHelp"); hand.AddComponent<HelpTrashBasket>(); return hand; });
-			foreach (Enums.ItemType type in Enum.GetValues(typeof(Enums.ItemType)))
+			Builders["Game/HelpBubble"] = HelpBubble;
+			Builders["Game/TouchHelp"] = () => { var hand = Look("TouchHelp"); hand.AddComponent<HelpTrashBasket>(); return hand; };
+			foreach (var type in Enum.GetValues(typeof(Enums.ItemType)).Cast<Enums.ItemType>())
 			{
-				var t = type;
-				Builders["Game/Items/" + t] = () => GameAsset(() => Item(t));
-			}
-		}
-
-		// Builds a prefab asset (not live in the scene; only its Instantiate copies are).
-		static GameObject GameAsset(Func<GameObject> build)
-		{
-			var outer = EngineHost.BuildingPrefab;
-			EngineHost.BuildingPrefab = true;
-			try
-			{
-				return build();
-			}
-			finally
-			{
-				EngineHost.BuildingPrefab = outer;
+				Builders["Game/Items/" + type] = () => Item(type);
 			}
 		}
 
@@ -202,7 +184,7 @@ namespace Player
 		{
 			var go = B.Go("OldPart");
 			Draggable(go, 2.5f);
-			Look("look", go).AddComponent<Animator>();
+			Look("OldPart", go).AddComponent<Animator>();
 			Look("Fasteners", go).tag = "FastenersSprites";
 			var bolts = Look("Bolts", go);
 			bolts.SetActive(false);
@@ -248,13 +230,12 @@ namespace Player
 			{
 				case Enums.ItemType.H_ElectricMeter:
 					// Five black barrels and a red one; two broken black ones and a broken red one.
-					var kinds = new[] { 0, 0, 0, 0, 0, 1, 2, 2, 3 };
-					for (var i = 0; i < kinds.Length; i++)
+					var barrels = Enumerable.Repeat(typeof(ElectricMeterBarrel), 5).Concat(new[] { typeof(ElectricMeterBarrelRed),
+						typeof(ElectricMeterBarrelBroken), typeof(ElectricMeterBarrelBroken), typeof(ElectricMeterBarrelRedBroken) }).ToList();
+					for (var i = 0; i < barrels.Count; i++)
 					{
 						var barrel = B.Go("Barrel" + i, body, i * 0.5f - 2f);
-						var numbers = Look("numbers", barrel).GetComponent<tk2dSprite>();
-						var t = new[] { typeof(ElectricMeterBarrel), typeof(ElectricMeterBarrelRed), typeof(ElectricMeterBarrelBroken), typeof(ElectricMeterBarrelRedBroken) }[kinds[i]];
-						B.Set(barrel.AddComponent(t), "_numbers", numbers);
+						B.Set(barrel.AddComponent(barrels[i]), "_numbers", Look("numbers", barrel).GetComponent<tk2dSprite>());
 					}
 					B.Add<ElectrickMeterLine>(B.Go("Line", body, 1f));
 					break;

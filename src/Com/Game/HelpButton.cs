@@ -48,6 +48,7 @@ namespace Assets.Scripts.Com.Game
             // Copied to a static field so other code can reach the prefab without a reference to
             // this button.
             _touchHelpPrefab = touchHelpPrefab;
+            // A scene left while a part was held out kept help off; a new scene holds no part.
             UpdateLabel(false);
         }
 
