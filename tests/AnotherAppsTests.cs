@@ -34,7 +34,7 @@ namespace Tests
 				Assert.True(File.Exists(Path.Combine(cache, "AnotherAppsCache.xml")));
 				Assert.Equal(6, Directory.GetFiles(cache, "icon_*.png").Length);
 				var page = d.Run(Home + "tap MoreAppsButton\nwait 2\nscene");
-				Assert.Equal(6, page.Split('\n').Count(l => l.Contains("AnotherAppButton_")));
+				Assert.Equal(6, page.Split('\n').Count(l => l.Contains("AnotherAppButton_") && !l.Contains("\" on ")));
 				Assert.Contains("AnotherAppButton_1 (-10, 0)", page);
 				Assert.Contains("AnotherAppButton_6 (15, 0)", page);
 				Assert.Contains("AnotherAppButton_6 (-10, 0)", d.Run("swipe -300\nwait 2\nscene"));

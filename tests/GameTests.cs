@@ -57,6 +57,7 @@ namespace Tests
 				"drag Screwdriver(Clone) to OldPart(Clone)\nwait 2\ndrag OldPart(Clone) to TrashBasket\nwait 4\n" +
 				"drag NewPart(Clone) to OldPart(Clone)\nwait 3\ndrag Screwdriver(Clone) to OldPart(Clone)\nwait 6\nscene");
 			Assert.DoesNotContain("Papus_Wrong", end);
+			Assert.DoesNotContain("[exception]", start + end);
 			Assert.Contains("[sound] ItemPartRemoved", end);
 			Assert.Contains("[sound] ItemPartPlaced", end);
 			Assert.Contains("[sound] BrokenItemEnd", end);

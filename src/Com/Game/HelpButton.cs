@@ -49,6 +49,7 @@ namespace Assets.Scripts.Com.Game
             // this button.
             _touchHelpPrefab = touchHelpPrefab;
             // A scene left while a part was held out kept help off; a new scene holds no part.
+            _isHelpActive = true;
             UpdateLabel(false);
         }
 
