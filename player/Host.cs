@@ -98,6 +98,14 @@ namespace Player
 					var at = ScreenPoint(Find(Rest(w, 1)));
 					Touch(at, at, 1);
 					break;
+				case "hold":
+					var held = ScreenPoint(Find(string.Join(" ", w.Skip(1).Take(w.Length - 2))));
+					EngineHost.TouchDown(held);
+					EngineHost.Run(Number(w[w.Length - 1]));
+					EngineHost.TouchUp(held);
+					EngineHost.Step();
+					EngineHost.Step();
+					break;
 				case "drag":
 					var rest = Rest(w, 1);
 					var to = rest.LastIndexOf(" to ", StringComparison.Ordinal);

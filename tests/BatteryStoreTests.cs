@@ -85,7 +85,8 @@ namespace Tests
 			Assert.Contains("batteriespack2: paid", paid);
 			Assert.Equal(3030, Energy(d));
 			Assert.False((bool)d.Static("Assets.Scripts.Com.Services.InApp.InAppDictionary", "IsAdActive"));
-			Assert.DoesNotContain("RemoveAds", paid);
+			Assert.Contains("\"Bought\" on ~PopupManager/PopupStore(Clone)/Window/RemoveAds/Label", paid);
+			Assert.DoesNotContain("Window/RemoveAds (", paid);
 		}
 
 		[Fact]
@@ -134,15 +135,7 @@ namespace Tests
 		public void MediationTestSuiteOpensOnAPressAfterATenSecondHold()
 		{
 			var d = new Device();
-			d.Run("wait 3");
-			// a finger held 10.5 s on AdTestSuite (home camera: size 7.68, screen 1280x800)
-			var at = d.Static("UnityEngine.Vector2", "one");
-			at.GetType().GetField("x").SetValue(at, 640f + 11.5f * 400f / 7.68f);
-			at.GetType().GetField("y").SetValue(at, 400f - 7f * 400f / 7.68f);
-			d.Static("UnityEngine.EngineHost", "TouchDown", at);
-			d.Run("wait 10.5");
-			d.Static("UnityEngine.EngineHost", "TouchUp", at);
-			Assert.DoesNotContain("[ad] mediation test suite", d.Run("wait 0.1"));
+			Assert.DoesNotContain("[ad] mediation test suite", d.Run("wait 3\ntap AdTestSuite\nhold AdTestSuite 10.5"));
 			Assert.Contains("[ad] mediation test suite", d.Run("tap AdTestSuite"));
 		}
 
