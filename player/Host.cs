@@ -191,7 +191,7 @@ namespace Player
 
 		static Collider Find(string name)
 		{
-			var found = Tappable().FirstOrDefault(c => c.name == name)
+			var found = Tappable().FirstOrDefault(c => c.name == name || c.name == name + "(Clone)")
 				?? Tappable().FirstOrDefault(c => PathOf(c.transform).EndsWith("/" + name, StringComparison.Ordinal));
 			if (found == null)
 			{
