@@ -110,18 +110,19 @@ namespace Player
 					var rest = Rest(w, 1);
 					var to = rest.LastIndexOf(" to ", StringComparison.Ordinal);
 					var from = Find(to < 0 ? string.Join(" ", w.Skip(1).Take(w.Length - 3)) : rest.Substring(0, to));
-					Vector2 end;
 					if (to >= 0)
 					{
-						end = ScreenPoint(Find(rest.Substring(to + 4)));
+						// aims at the target where it is at each step: the item may move while an instrument is dragged
+						var target = Find(rest.Substring(to + 4));
+						Touch(ScreenPoint(from), () => ScreenPoint(target), 10);
 					}
 					else
 					{
 						var start = ScreenPoint(from);
 						var cam = tk2dUIManager.Cameras().First(a => Vector2.Distance(a.WorldToScreenPoint(from.bounds.center), start) < 0.5f);
-						end = cam.WorldToScreenPoint(new Vector3(Number(w[w.Length - 2]), Number(w[w.Length - 1]), from.transform.position.z));
+						Vector2 end = cam.WorldToScreenPoint(new Vector3(Number(w[w.Length - 2]), Number(w[w.Length - 1]), from.transform.position.z));
+						Touch(start, end, 10);
 					}
-					Touch(ScreenPoint(from), end, 10);
 					break;
 				case "swipe":
 					var centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
@@ -165,14 +166,19 @@ namespace Player
 		// A finger: down, moves over the given frames, up.
 		static void Touch(Vector2 from, Vector2 to, int frames)
 		{
+			Touch(from, () => to, frames);
+		}
+
+		static void Touch(Vector2 from, Func<Vector2> to, int frames)
+		{
 			EngineHost.TouchDown(from);
 			EngineHost.Step();
 			for (var i = 1; i <= frames; i++)
 			{
-				EngineHost.TouchMove(Vector2.Lerp(from, to, (float)i / frames));
+				EngineHost.TouchMove(Vector2.Lerp(from, to(), (float)i / frames));
 				EngineHost.Step();
 			}
-			EngineHost.TouchUp(to);
+			EngineHost.TouchUp(to());
 			EngineHost.Step();
 			EngineHost.Step();
 		}

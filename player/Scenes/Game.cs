@@ -93,7 +93,7 @@ namespace Player
 			B.Add<GameСharacterCamera>(papus, "_fixico", papus, "_papusSprite", papus.GetComponent<tk2dSprite>());
 
 			// The item moves against a dragged instrument by these factors (the phone's set as the tablet's: half the code's y).
-			B.Add<GamePlatformController>(B.Go("GamePlatformController"), "_camera", tk2dCamera, "_item", game.transform, "_IPhoneMoveKoef", new Vector2(-0.7f, -1f));
+			B.Add<GamePlatformController>(B.Go("GamePlatformController"), "_camera", tk2dCamera, "_item", game.transform);
 			B.Add<SceneSoundManager>(B.Go("SceneSoundManager"), "_sounds", GameSounds());
 
 			B.Add<GameController>(game, "_instrumentController", instruments, "_trashBasket", basket, "_tydyschPrefab", reward,
