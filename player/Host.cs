@@ -31,7 +31,7 @@ namespace Player
 				switch (args[i])
 				{
 					case "--data": data = args[++i]; break;
-					case "--lang": lang = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[++i], true); break;
+					case "--lang": lang = Enum.TryParse(args[++i], true, out SystemLanguage l) ? l : SystemLanguage.Unknown; break;
 					case "--offline": net = false; break;
 					case "--host":
 						var pair = args[++i].Split('=');

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -65,7 +66,8 @@ namespace Tests
 			Assert.Equal(1, Count(again.Pref(Key), "\"SpawnCount\":5"));
 		}
 
-		// Also issue 4's: a purchase through InAppEventListiner.StartPurchase adds nothing while the store answers unpaid.
+		// Also issue 4's: a purchase through InAppEventListiner.StartPurchase adds nothing while the store answers unpaid;
+		// and 14's: a paid pack is credited once, however often the player came home before.
 		[Fact]
 		public void StoreAnswersUnpaidOfflineSaysSoAndOnlyATestsPaidAnswerAddsEnergyAndRemovesAds()
 		{
@@ -80,8 +82,10 @@ namespace Tests
 			Assert.Contains("[dialog] Attention | No internet connection", offline);
 			Assert.DoesNotContain("[store]", offline);
 
+			// each return home builds the store's listener again: only the first one may take purchases
+			d.Run("tap ClosePopup\nwait 1" + string.Concat(Enumerable.Repeat("\ntap AchievementsButton\nwait 4\ntap HomeButton\nwait 4", 2)));
 			d.Static("AndroidInAppPurchaseManager", "AnswerPaidForTest", true);
-			var paid = d.Run("tap BuyPack2\nwait 1\nanswer yes\nscene");
+			var paid = d.Run("tap BatteryCounter\nwait 1\ntap BuyPack2\nwait 1\nanswer yes\nscene");
 			Assert.Contains("batteriespack2: paid", paid);
 			Assert.Equal(3030, Energy(d));
 			Assert.False((bool)d.Static("Assets.Scripts.Com.Services.InApp.InAppDictionary", "IsAdActive"));

@@ -33,7 +33,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> deferred;
 		static bool resetting;
 
-		class Timed { public MonoBehaviour mb; public Object target; public string method; public double due; public float rate; public bool cancelled; }
+		class Timed { public MonoBehaviour mb; public Object target; public string method; public double due; public float rate; public bool cancelled, atOnce; }
 
 		// All live root GameObjects (for the player's `scene` command).
 		public static IEnumerable<GameObject> Objects { get { return LiveGameObjects().Where(g => g.transform.parent == null); } }
@@ -61,7 +61,7 @@ namespace UnityEngine
 				try { FrameStarted?.Invoke(); } catch (Exception e) { ScriptError(e); }
 				MonoBehaviour[] live = behaviours.ToArray();
 				foreach (MonoBehaviour mb in live)
-					if (!mb.started && mb.awoken && mb.isActiveAndEnabled && !mb.destroyed) { mb.started = true; Call(mb, "Start", null, false); }
+					if (!mb.started && mb.awoken && mb.isActiveAndEnabled && !mb.destroyed && !DestroyedAtOnce(mb)) { mb.started = true; Call(mb, "Start", null, false); }
 				foreach (MonoBehaviour mb in live)
 					if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Call(mb, "Update", null, false);
 				try { Updated?.Invoke(); } catch (Exception e) { ScriptError(e); }
@@ -176,7 +176,10 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in x.components.OfType<MonoBehaviour>().ToArray()) Refresh(mb);
 		}
 
-		internal static void QueueDestroy(Object o, float t) { destroyQueue.Add(new Timed { target = o, due = now + t }); }
+		internal static void QueueDestroy(Object o, float t) { destroyQueue.Add(new Timed { target = o, due = now + t, atOnce = t <= 0 }); }
+
+		// A behaviour that Destroy (with no delay) has been called on, or on its GameObject, gets no Start, as on the device.
+		static bool DestroyedAtOnce(MonoBehaviour mb) { return destroyQueue.Any(d => d.atOnce && (d.target == (object)mb || d.target == (object)mb.go)); }
 
 		static void RunDestroyQueue()
 		{
