@@ -153,14 +153,15 @@ namespace Assets.Scripts.Com.Game
             }
 
             // Lets the Android back button close the store; EndStore removes this handler again.
+            AndroidBackButton.onBackButtonClick -= CloseCartoon;
             AndroidBackButton.onBackButtonClick += CloseCartoon;
 
             GamePlatformController.SetCameraOrthoSize(true);
 
-            // Unlike ShowCartoon, this never sets _isShow, so a second call restarts the store
-            // slide.
+            // As in ShowCartoon, a second call while a panel is open does not restart the slide.
             if (!_isShow)
             {
+                _isShow = true;
                 _blockCollider.collider.enabled = true;
                 _closeCollider.collider.enabled = false;
                 _storePlane.transform.localPosition = new Vector3(0, 30, 0);
@@ -182,7 +183,7 @@ namespace Assets.Scripts.Com.Game
 
         private void EndStore()
         {
-            // Pairs with the subscription in ShowStore; each show adds one more handler.
+            // Pairs with the subscription in ShowStore, which keeps a single handler.
             AndroidBackButton.onBackButtonClick -= CloseCartoon;
 
             StartCoroutine(CommonUtils.LerpSpriteColor(_shadows, 0.5f, _shadowsShowColor, _shadowsHideColor));
