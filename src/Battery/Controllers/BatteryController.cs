@@ -68,14 +68,15 @@ namespace Battery.Controllers
         }
 
         /// <summary>
-        /// Called by name through Invoke, so renaming breaks the timer. After a generation nothing
-        /// is rescheduled here; the next check comes from the next Load or InitializeData.
+        /// Called by name through Invoke, so renaming breaks the timer. After a generation the
+        /// next check is scheduled an hour on; when no room was refilled, the next check comes from
+        /// the next Load or InitializeData.
         /// </summary>
         void CheckTiming()
         {
             if (mData.IsTimeToGenerate())
                 mData.GenerateBatteryOnLevel();
-            else
+            if (!mData.IsTimeToGenerate())
                 Invoke("CheckTiming", (float)mData.GetTimeToSpawnBattery().TotalSeconds);
         }
 
