@@ -84,12 +84,14 @@ namespace Assets.Scripts.Com.Game {
 				SetAnimatorState(ActionState);
 				SceneSoundManager.SoundPlayWithID("Instruments", InstrumentsSoundDictionary.GetSoundIdByInstrument(_instrument));
 			} else {
+				_brokenPartsFocusTime.Clear();
 				SetAnimatorState(DragState);
 				SceneSoundManager.SoundStop("Instruments");
 			}
 		}
 		
 		protected override void OnDragInstrumentNoAction() {
+			_brokenPartsFocusTime.Clear();
 			SetAnimatorState(DragState);
 			SceneSoundManager.SoundStop("Instruments");
 		}
