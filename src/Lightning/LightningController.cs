@@ -152,17 +152,16 @@ namespace Assets.Scripts.Lightning
                 foreach (var strikeTarget in _strikeTargets)
                 {
                     // Each cooldown tick asks for one pooled bolt per target; Random.Range on ints
-                    // excludes Max, so Min 1 / Max 1 always yields 1 and Max is never reached when
-                    // Max > Min.
-                    InitBolt(_from.position, strikeTarget.position, Random.Range(_boltsOnTargetPair.Min, _boltsOnTargetPair.Max));    
+                    // excludes its upper bound, hence Max + 1, so Min 1 / Max 1 always yields 1.
+                    InitBolt(_from.position, strikeTarget.position, Random.Range(_boltsOnTargetPair.Min, _boltsOnTargetPair.Max + 1));    
                 }
             }
         }
         
         private void UpdateLineRenderers()
         {
-            // Runs on the InvokeRepeating interval rather than every frame, yet the fade uses
-            // Time.deltaTime, so the fade speed depends on how the two rates relate.
+            // Runs on the InvokeRepeating interval rather than every frame, so the fade steps by
+            // that interval.
             foreach (var bolt in _bolts)
             {
                 if(bolt.IsRebuild)
@@ -171,7 +170,7 @@ namespace Assets.Scripts.Lightning
                 {
                     // The tint fades toward black at roughly 6 per second while keeping the
                     // configured alpha, so only the RGB length shrinks.
-                    bolt.Tint = Vector4.Lerp(bolt.Tint, Color.black.WithA(_lightningTintColor.a), 6f * Time.deltaTime);
+                    bolt.Tint = Vector4.Lerp(bolt.Tint, Color.black.WithA(_lightningTintColor.a), 6f * _rendererUpdateInterval);
                     bolt.LineRenderer.material.SetColor("_TintColor", bolt.Tint);
                     // A bolt switches off once its RGB length falls below half its random
                     // RebuildCoeff, so each flash lasts a different time; if Count is still

@@ -3,7 +3,7 @@ using System;
 namespace Assets.Scripts.Lightning.data
 {
     /// <summary>
-    /// A range set in the inspector and read with Random.Range(Min, Max).
+    /// A range set in the inspector; both Min and Max can be drawn.
     /// </summary>
     [Serializable]
     public class MinMaxPairInt
