@@ -17,7 +17,7 @@ namespace Assets.Scripts.Rooms.BedRoom
         [SerializeField]
         private Transform _hour;
 
-        private int _nowHour;
+        private int _nowHour = -1;
         private int _nowMinute;
 
         private void Update()
@@ -28,10 +28,11 @@ namespace Assets.Scripts.Rooms.BedRoom
         private void SetRealTime()
         {
             // Hands are rotated only when the hour or minute changes, not every frame.
-            if (_nowHour != DateTime.Now.Hour || _nowMinute != DateTime.Now.Minute)
+            DateTime now = DateTime.Now;
+            if (_nowHour != now.Hour || _nowMinute != now.Minute)
             {
-                _nowHour = DateTime.Now.Hour;
-                _nowMinute = DateTime.Now.Minute;
+                _nowHour = now.Hour;
+                _nowMinute = now.Minute;
 
                 // Angles are subtracted from 360 because positive z rotation turns
                 // counter-clockwise.
