@@ -82,9 +82,7 @@ namespace Assets.Scripts.Com.Game
                             GameObject helpController = Instantiate(_helpPrefab) as GameObject;
 
                             _activeHelp = helpController.GetComponent<HelpController>();
-                            // A second random pick is made here, so the part shown may differ from
-                            // the one that was charged for.
-                            _activeHelp.HelpShow(_gameController.GetRandomBrokenPart());
+                            _activeHelp.HelpShow(brokenPart);
 
                             //Stats: HelpUsed
                             StatisticEvents.LogEventWithParam(StatisticEvents.StatisticEvent.GameLevelPlayCartoonPlay, new Dictionary<string, string>()
