@@ -68,17 +68,23 @@ namespace Tests
 			Assert.False(Directory.Exists(Path.Combine(d.Data, "AppCache")) && Directory.GetFiles(Path.Combine(d.Data, "AppCache")).Any());
 		}
 
-		// A list whose icons could not be fetched (here: named on a host that is not mapped) leaves no app to show.
+		// A list whose icons could not be fetched (here: named on a host that is not mapped) leaves no app to show:
+		// neither when it replaces a shown list during a start nor on the next start.
 		[Fact]
 		public void CachedListWithoutIconsIsNotOfferedAndNothingThrows()
 		{
 			var apps = Path.GetTempFileName();
-			File.WriteAllText(apps, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "apps.json")).Replace("appapi.example/icons", "cdn.example/icons"));
+			var list = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "apps.json"));
+			File.WriteAllText(apps, list);
 			using (var server = new AppsServer.Server(0, apps))
 			{
-				var first = Boot(server);
-				first.Run(Home);
-				var d = Boot(server, first.Data);
+				var shown = Cached(server);
+				File.WriteAllText(apps, list.Replace("appapi.example/icons", "cdn.example/icons").Replace("\"title\": \"", "\"title\": \"New "));
+				var page = shown.Run(Home + "tap MoreAppsButton\nwait 2\nswipe -300\nwait 2\nscene");
+				Assert.Contains("AppsUpButton", page);
+				Assert.DoesNotContain("AnotherAppButton_", page);
+				Assert.DoesNotContain("[exception]", string.Join("\n", shown.Output));
+				var d = Boot(server, shown.Data);
 				var home = d.Run(Home + "tap MoreAppsButton\nwait 2\nscene");
 				Assert.True(File.Exists(Path.Combine(d.Data, "AppCache", "AnotherAppsCache.xml")));
 				Assert.Contains("StartButton", home);

@@ -192,7 +192,7 @@ namespace Assets.Scripts.Com.Services.AnotherApps
         _pages.Add(pageGO.GetComponent<tk2dSprite>());
       }
 
-      // Throws when there are no apps, because no pages are created.
+      // With no apps no pages are created, and the slider marks none.
       RefreshSlider(0);
     }
 
@@ -211,7 +211,10 @@ namespace Assets.Scripts.Com.Services.AnotherApps
       {
         a.SetSprite(PagesHollowPagesSpriteId);
       });
-      _pages[idx].SetSprite(PagesFullPagesSpriteId);
+      if (idx < _pages.Count)
+      {
+        _pages[idx].SetSprite(PagesFullPagesSpriteId);
+      }
     }
 
     /// <summary>
