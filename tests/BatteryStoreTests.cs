@@ -129,10 +129,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BannerShowsWhereTheControllerPutsItOnceLoaded()
+		public void BannerShowsWhereTheControllerPutsItOnceLoadedUnlessAdsAreRemoved()
 		{
 			var d = new Device(null, "--offline");
 			Assert.Contains("[ad] banner top", d.Run(ToKitchen + "\nnet on\ntap LeftRoomButton\nwait 3"));
+			var noAds = Boot("\"Fjk34lfd\": 1", "--offline");
+			Assert.DoesNotContain("[ad] banner", noAds.Run(ToKitchen + "\nnet on\ntap LeftRoomButton\nwait 3"));
 		}
 
 		[Fact]

@@ -235,7 +235,7 @@ namespace Assets.Scripts.Com
 
       HZBannerAd.AdDisplayListener bannerListener = (adState, adTag) =>
       {
-        if (adState == "loaded")
+        if (adState == "loaded" && InAppDictionary.IsAdActive())
         {
           // Banners are shown only after the SDK reports one loaded, and their position depends on
           // the scene loaded at that moment.
