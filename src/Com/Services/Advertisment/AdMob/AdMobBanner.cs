@@ -114,11 +114,12 @@ namespace Assets.Scripts.Com.Services.Advertisment.AdMob
 	    }
 
         /// <summary>
-        /// Needs _banner to have been created by RequestAd; misconfigured banners have none.
+        /// Misconfigured banners have no _banner from RequestAd, so there is nothing to hide.
         /// </summary>
         protected override void HideBanner()
         {
-	        _banner.Hide();
+	        if ( _banner != null )
+	            _banner.Hide();
 	    }
         
     }
