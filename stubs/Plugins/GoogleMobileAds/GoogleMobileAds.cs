@@ -100,5 +100,9 @@ namespace GoogleMobileAds.Api
 				}
 			});
 		}
+
+		public void Destroy()
+		{
+		}
 	}
 }

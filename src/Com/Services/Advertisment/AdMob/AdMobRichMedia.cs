@@ -56,6 +56,8 @@ namespace Assets.Scripts.Com.Services.Advertisment.AdMob
         protected override void RequestAd()
         {
 	        _bannerIsLoaded = false;
+	        if ( _insertitial != null )
+	            _insertitial.Destroy();
 	        _insertitial = new InterstitialAd(_bannerId);
 
             //Подключение делегата,для процесса загрузки
