@@ -104,7 +104,15 @@ namespace Assets.Scripts.Com.Services.AnotherApps
             {
 
                 var appsResponce = new AnotherApps();
-                appsResponce.Apps = JsonMapper.ToObject<AnotherApp[]>(www.text);
+                try
+                {
+                    appsResponce.Apps = JsonMapper.ToObject<AnotherApp[]>(www.text);
+                }
+                catch (Exception)
+                {
+                    RequestEnd();
+                    yield break;
+                }
                 // The list is cached before the icons, so it stays saved even if icon downloads
                 // fail.
                 AnotherAppSerializator.SaveAppsToCache(appsResponce);
