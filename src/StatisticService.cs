@@ -30,7 +30,7 @@ public class StatisticService : SingletonMonoBehaviour<StatisticService>
         {
             // The 30-second threshold means a short switch away keeps the same analytics session,
             // and a longer pause starts a new one on resume.
-            if ((DateTime.Now - timeOfPauseStarted).TotalSeconds > 30)
+            if (timeOfPauseStarted != DateTime.MinValue && (DateTime.Now - timeOfPauseStarted).TotalSeconds > 30)
             {
                 componentAnalitycs.StartSession();
             }
