@@ -89,7 +89,7 @@ namespace Assets.Scripts.Com.Services.RichMedia {
 
                 string response = FixResponce(www.text);
 
-                int currentDate = (int)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds;
+                int currentDate = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
                 PlayerPrefs.SetInt("LastRichMedia", currentDate);
 
                 RichMediaResponceData jsonObj = JsonMapper.ToObject<RichMediaResponceData>(response);
