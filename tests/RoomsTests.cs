@@ -58,7 +58,14 @@ namespace Tests
 			var broken = Broken(Enter(d, "HallRoom"));
 			Assert.Equal(3, broken.Count);
 			Assert.All(broken, a => Assert.Equal(1, Int(d, a)));
-			Assert.Equal(broken, Broken(Enter(new Device(d.Data), "HallRoom")));
+			Func<Device, int> chances = x => new[] { "ElectricMeter", "DryerFeet", "Bell", "Locker", "Umbrella", "Quadrocopter" }.Sum(a => Int(x, a + "_ChanceOfBreakage"));
+			var chance = chances(d);
+			Assert.True(chance > 0);
+			// the installed version is kept, for the next version to see the upgrade
+			Assert.Equal(d.Static("GetBundleVersion", "BundleVersion"), d.Pref("APP_VERSION_FIRST_START"));
+			var again = new Device(d.Data);
+			Assert.Equal(broken, Broken(Enter(again, "HallRoom")));
+			Assert.Equal(chance, chances(again));
 		}
 
 		// The bedroom's Keyboard (room x 3.75) broken; the Phone at room x 7.5; the room's border is 6.56 either side.
@@ -122,6 +129,9 @@ namespace Tests
 			Assert.Equal(-1, Int(d, "Coin"));
 			Assert.Contains("[sound] interactive PiggyBank", d.Run("tap PiggyBank"));
 			Assert.Equal(1, Int(d, "Coin"));
+			// a clip that replaced another is not restarted mid-play when the other's end comes
+			d.Run("wait 0.5\ntap BedLamp\nwait 0.6");
+			Assert.DoesNotContain("interactive BedLamp", d.Run("tap BedLamp"));
 		}
 
 		[Fact]
@@ -153,11 +163,13 @@ namespace Tests
 			Assert.Contains("all repaired", d.Run("tap RightRoomButton\nwait 3"));
 		}
 
-		// While locked the popup shows the repairs still needed; 1000 batteries unlock, fewer ask the purchase; 50+ repairs unlock.
+		// While locked the popup shows the repairs still needed; 1000 batteries unlock, fewer ask the purchase; 50+ repairs unlock,
+		// also when the popup was closed before and opens again.
 		[Theory]
 		[InlineData(12, 1000, "tap UnlockButton\nwait 3", "helper arrives", false)]
 		[InlineData(12, 999, "tap UnlockButton\nwait 3", "not paid", true)]
 		[InlineData(51, 0, "wait 5", "helper arrives", false)]
+		[InlineData(51, 0, "tap ClosePopup\nwait 1\ntap CloseRoomsButton\nwait 6", "helper arrives", false)]
 		public void LockedLaboratory(int repaired, int batteries, string act, string result, bool locked)
 		{
 			var d = Boot(Done + ", \"REPAIRED_ITEMS_COUNT_0\": " + repaired, batteries);

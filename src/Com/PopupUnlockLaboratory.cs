@@ -68,7 +68,7 @@ namespace Assets.Scripts.Com
 
             yield return new WaitForSeconds(1.5f);
 
-            // Equal progress skips the animation and so never calls CheckRoomUnlock.
+            // Equal progress skips the animation and checks the unlock at once.
             if (CachedRepairedProgress != GlobalConsts.UnlockLaboratoryProgress)
             {
                 LeanTween.value(gameObject, CachedRepairedProgress, GlobalConsts.UnlockLaboratoryProgress, 1)
@@ -89,6 +89,7 @@ namespace Assets.Scripts.Com
                 CachedRepairedProgress = GlobalConsts.UnlockLaboratoryProgress;
                 CachedRepairedCount = GetNeededRepairingCount();
             }
+            else CheckRoomUnlock();
         }
 
         /// <summary>

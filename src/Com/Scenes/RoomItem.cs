@@ -32,7 +32,8 @@ namespace Assets.Scripts.Com.Scenes
 			Achive = achive;
 			CartoonID = cartoonID;
 			StatisticEventParam = statisticEventParam;
-			ChanceOfBreakage = 0;
+			if (!PlayerPrefs.HasKey(Name + ChanceOfBreakagePrefsNamePostfix))
+				ChanceOfBreakage = 0;
 			DefaultIsLocked = defaultIsLocked;
 		}
 

@@ -46,6 +46,7 @@ namespace Assets.Scripts.Com.Sound
 
         private void SoundStart(AudioClip clip)
         {
+            CancelInvoke("SoundEnd");
             _source.clip = clip;
             _source.Play();
             _isPlaying = true;
