@@ -107,6 +107,7 @@ namespace Tests
 			Assert.Equal(0f, (float)d.Static("UnityEngine.AudioListener", "volume"));
 			Assert.Equal("GameScene", d.Static("UnityEngine.Application", "loadedLevelName"));
 			Assert.Contains("[scene] KitchenRoom", d.Run("wait 1\nscene"));
+			Assert.Null(d.Static("Assets.Scripts.Com.AdvertismentController", "OnFullScreenAdClosed"));
 
 			var noAds = Boot("\"FixikRank1\": 4, \"Fjk34lfd\": 1");
 			var back = noAds.Run(ToKitchen + "\ntap Oven\nwait 3\ntap BackButton\nwait 1\nscene");

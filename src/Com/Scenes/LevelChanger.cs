@@ -137,11 +137,11 @@ namespace Assets.Scripts.Com.Scenes
             }
 
             var delay = 0f;
+            GlobalConsts.LoadWithDoors = withDoors;
             if (withDoors)
             {
                 delay = _withDoorsLoadDelay;
                 SingletonMonoBehaviour<LevelLoadEffectManager>.Instance.SetAnimatorState(false);
-                GlobalConsts.LoadWithDoors = true;
             }
 
 
@@ -179,6 +179,7 @@ namespace Assets.Scripts.Com.Scenes
         private void AllowSceneActivation()
         {
             // Application.LoadLevel loads the scene synchronously and replaces the current one.
+            AdvertismentController.OnFullScreenAdClosed -= AllowSceneActivation;
             Application.LoadLevel(_cachedLevelName);
             return;
         }
