@@ -88,8 +88,9 @@ namespace Assets.Scripts.Com
                     // Clicks are accepted only after both one-second waits, two seconds in total.
                     achiveObj.collider.enabled = true;
                 }
+                else ShowNextAchive();
             }
-            else yield break;
+            else ShowNextAchive();
         }
 
         static void EndAchiveQueue()

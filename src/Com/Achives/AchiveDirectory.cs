@@ -52,7 +52,7 @@ namespace Assets.Scripts.Com.Achives
 				_achives.Add(new AchiveData(Enums.Achives.Oven, true, "AchiveOven", "Achives/Oven", itemRankedAchive, LocalizationKey.AchiveOven, StatisticEvents.StatisticEventParams.AchiveOven, "ACHIEVEMENT_ID_OVEN"));
 				_achives.Add(new AchiveData(Enums.Achives.WashingMachine, true, "AchiveWashingMachine", "Achives/WashingMachine", itemRankedAchive, LocalizationKey.AchiveWashingMachine, StatisticEvents.StatisticEventParams.AchiveWashingMachine, "ACHIEVEMENT_ID_WASHING_MACHINE"));
 
-				_achives.Add(new AchiveData(Enums.Achives.KoffeeMachine, true, "AchiveKoffeeMachine", "Achives/KoffeeMachine", itemRankedAchive, LocalizationKey.AchiveKoffeeMachine, StatisticEvents.StatisticEventParams.AchiveWashingMachine, "ACHIEVEMENT_ID_KOFFEE_MACHINE"));
+				_achives.Add(new AchiveData(Enums.Achives.KoffeeMachine, true, "AchiveKoffeeMachine", "Achives/KoffeeMachine", itemRankedAchive, LocalizationKey.AchiveKoffeeMachine, StatisticEvents.StatisticEventParams.AchiveKoffeeMachine, "ACHIEVEMENT_ID_KOFFEE_MACHINE"));
 				_achives.Add(new AchiveData(Enums.Achives.Aquarium, true, "AchiveAquarium", "Achives/Aquarium", itemRankedAchive, LocalizationKey.AchiveAquarium, StatisticEvents.StatisticEventParams.AchiveAquarium, "ACHIEVEMENT_ID_AQUARIUM"));
 				_achives.Add(new AchiveData(Enums.Achives.Computer, true, "AchiveComputer", "Achives/Computer", itemRankedAchive, LocalizationKey.AchiveComputer, StatisticEvents.StatisticEventParams.AchiveComputer, "ACHIEVEMENT_ID_COMPUTER"));
 

@@ -52,7 +52,7 @@ namespace Assets.Scripts.Com.Achives
                 _labelAchiveName.scale = new Vector3(localeObject.FontScale * LocalizationManager.CurrentLocalization.FontScaleKoef, localeObject.FontScale * LocalizationManager.CurrentLocalization.FontScaleKoef, 1f);
             }
 
-            if (_isDisableAchiveRequirementLabelOnRank0)
+            if (_isDisableAchiveRequirementLabelOnRank0 && AchiveDirectory.IsAchiveComplete(_achive) == Enums.AchivesRanks.none)
             {
                 _labelAchiveRequirement.renderer.enabled = false;
             }
