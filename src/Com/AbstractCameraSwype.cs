@@ -127,6 +127,7 @@ namespace Assets.Scripts.Com
 								// Removing any running iTween stops a previous ease-out from
 								// fighting the new drag.
 								Destroy(_roomTransform.GetComponent<iTween>());
+								Destroy(GetComponent<iTween>());
 								_touchStartPos = _currentX;
 								IsLoadAvalibal = true;
 								_isFirstUpdate = true;
@@ -134,6 +135,7 @@ namespace Assets.Scripts.Com
 								break;
 
 							// end
+							case TouchPhase.Canceled:
 							case TouchPhase.Ended:
 								
 								// true if distance greater than min camera distance
@@ -156,7 +158,7 @@ namespace Assets.Scripts.Com
 								               iTween.Hash("from", cameraEndedSpeed,
 								                           "to", 0f,
 								                           "time", _swypeEndedTime,
-								                           "easetype", iTween.EaseType.easeInExpo,
+								                           "easetype", _swypeEndedEaseType,
 								                           "onupdate", "RoomGoToNewPos"));
 								
 								CancelInvoke("UpdateCameraOffset");

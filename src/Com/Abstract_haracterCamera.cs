@@ -34,6 +34,7 @@ namespace Assets.Scripts.Com
             ShowedFixicEvent();
 
             // Invoke calls by name, so renaming FixicEnd silently breaks the auto-hide.
+            CancelInvoke("FixicEnd");
             Invoke("FixicEnd",_hideFixicDelay);
         }
 

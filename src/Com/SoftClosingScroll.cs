@@ -120,6 +120,7 @@ namespace Assets.Scripts.Com
                         case TouchPhase.Moved:
                             OnScroll();
                             break;
+                        case TouchPhase.Canceled:
                         case TouchPhase.Ended:
                             OnScrollEnd();
                             break;

@@ -26,7 +26,7 @@ namespace Assets.Scripts.Com.Scenes
             new RoomItem(true, Enums.Level.LivingRoom, Enums.ItemType.L_Flashlight,         "Flashlight",         "Game/Items/L_Flashlight",         Enums.Achives.Flashlight,         3,  StatisticEvents.StatisticEventParams.ItemFlashlight,         false),
             new RoomItem(true, Enums.Level.LivingRoom, Enums.ItemType.L_BotleWithShip,      "BotleWithShip",      "Game/Items/L_BotleWithShip",      Enums.Achives.BotleWithShip,      4,  StatisticEvents.StatisticEventParams.ItemBotleWithShip,      false),
             new RoomItem(true, Enums.Level.LivingRoom, Enums.ItemType.L_Camera,             "Camera",             "Game/Items/L_Camera",             Enums.Achives.Camera,             5,  StatisticEvents.StatisticEventParams.ItemCamera,             false),
-            new RoomItem(true, Enums.Level.LivingRoom, Enums.ItemType.L_Iron,               "Iron",               "Game/Items/L_Iron",               Enums.Achives.Iron,               -1, StatisticEvents.StatisticEventParams.ItemCamera,             false),
+            new RoomItem(true, Enums.Level.LivingRoom, Enums.ItemType.L_Iron,               "Iron",               "Game/Items/L_Iron",               Enums.Achives.Iron,               -1, StatisticEvents.StatisticEventParams.ItemIron,               false),
             new RoomItem(false, Enums.Level.LivingRoom, Enums.ItemType.L_NewYearTree,        "NewYearTree",        "Game/Items/L_NewYearTree",        Enums.Achives.NewYearTree,        -1, StatisticEvents.StatisticEventParams.ItemNewYearTree,        false),
 
             //Kithen
@@ -35,7 +35,7 @@ namespace Assets.Scripts.Com.Scenes
             new RoomItem(true, Enums.Level.KitchenRoom, Enums.ItemType.K_Mixer,             "Mixer",              "Game/Items/K_Mixer",              Enums.Achives.Mixer,              8,  StatisticEvents.StatisticEventParams.ItemMixer,              false),
             new RoomItem(true, Enums.Level.KitchenRoom, Enums.ItemType.K_Oven,              "Oven",               "Game/Items/K_Oven",               Enums.Achives.Oven,               9,  StatisticEvents.StatisticEventParams.ItemOven,               false),
             new RoomItem(true, Enums.Level.KitchenRoom, Enums.ItemType.K_WashingMachine,    "WashingMachine",     "Game/Items/K_WashingMachine",     Enums.Achives.WashingMachine,     10, StatisticEvents.StatisticEventParams.ItemWashingMachine,     false),
-            new RoomItem(true, Enums.Level.KitchenRoom, Enums.ItemType.K_KoffeeMachine,     "KoffeeMachine",      "Game/Items/K_KoffeeMachine",      Enums.Achives.KoffeeMachine,      -1, StatisticEvents.StatisticEventParams.ItemWashingMachine,     false),
+            new RoomItem(true, Enums.Level.KitchenRoom, Enums.ItemType.K_KoffeeMachine,     "KoffeeMachine",      "Game/Items/K_KoffeeMachine",      Enums.Achives.KoffeeMachine,      -1, StatisticEvents.StatisticEventParams.ItemKoffeeMachine,      false),
 
             //Bed
             new RoomItem(true, Enums.Level.BedRoom, Enums.ItemType.B_Computer,              "Computer",           "Game/Items/B_Computer",           Enums.Achives.Computer,           11, StatisticEvents.StatisticEventParams.ItemComputer,           false),
