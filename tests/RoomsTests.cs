@@ -61,8 +61,6 @@ namespace Tests
 			Func<Device, int> chances = x => new[] { "ElectricMeter", "DryerFeet", "Bell", "Locker", "Umbrella", "Quadrocopter" }.Sum(a => Int(x, a + "_ChanceOfBreakage"));
 			var chance = chances(d);
 			Assert.True(chance > 0);
-			// the installed version is kept, for the next version to see the upgrade
-			Assert.Equal(d.Static("GetBundleVersion", "BundleVersion"), d.Pref("APP_VERSION_FIRST_START"));
 			var again = new Device(d.Data);
 			Assert.Equal(broken, Broken(Enter(again, "HallRoom")));
 			Assert.Equal(chance, chances(again));

@@ -40,10 +40,10 @@ namespace Assets.Scripts.Com
 
 			if (PlayerPrefs.GetString(IsFirstStartVersionPrefs, currentVersion) != currentVersion) {
 				IsFirstStartCurrentVersion = true;
+				PlayerPrefs.SetString(IsFirstStartVersionPrefs, currentVersion);
 			} else {
 				IsFirstStartCurrentVersion = false;
 			}
-			PlayerPrefs.SetString(IsFirstStartVersionPrefs, currentVersion);
 
 		}
 
