@@ -7,8 +7,7 @@ namespace Assets.Scripts.Com.Services
     {
         public static bool IsImageExists(string fileName)
         {
-            string imagePath = GetImageFullPath(fileName);
-            return File.Exists(imagePath) ? true : false;
+            return File.Exists(GetImageFullPath(fileName)) ? true : false;
         }
 
         /// <summary>

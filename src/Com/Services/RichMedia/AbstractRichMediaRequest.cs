@@ -81,7 +81,6 @@ namespace Assets.Scripts.Com.Services.RichMedia {
             byte[] body = Encoding.UTF8.GetBytes(postData);
 
             WWW www = new WWW(UrlApiServer, body, headers);
-            float elapsedTime = 0.0f;
             yield return www;
 
             if (string.IsNullOrEmpty(www.error)) {
@@ -215,8 +214,7 @@ namespace Assets.Scripts.Com.Services.RichMedia {
                 sBuilder.Append(item.ToString("x2").ToLower());
             }
 
-            string res = sBuilder.ToString();
-            return res;
+            return sBuilder.ToString();
         }
     }
 
