@@ -33,10 +33,10 @@ namespace Assets.Scripts.Com.Services {
 
             if (isFirst) {
                 isFirst = false;
-                return String.Format(labels.FirstQuestion.Text, (valF + "+" + valS).ToString(), "?");
+                return String.Format(labels.FirstQuestion.Text, valF + "+" + valS, "?");
             }
             else {
-                return String.Format(labels.AfterQuestion.Text, (valF + "+" + valS).ToString(), "?");
+                return String.Format(labels.AfterQuestion.Text, valF + "+" + valS, "?");
             }
         }
 

@@ -7,7 +7,7 @@ namespace Assets.Scripts.Com.Services
     {
         public static bool IsImageExists(string fileName)
         {
-            return File.Exists(GetImageFullPath(fileName)) ? true : false;
+            return File.Exists(GetImageFullPath(fileName));
         }
 
         /// <summary>

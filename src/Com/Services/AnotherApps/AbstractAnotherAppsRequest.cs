@@ -33,7 +33,7 @@ namespace Assets.Scripts.Com.Services.AnotherApps
             get
             {
                 // A missing key counts as no cache.
-                return CacheExist == PlayerPrefs.GetInt(PrefsNameCacheExist, CacheNotExist)? true : false;
+                return CacheExist == PlayerPrefs.GetInt(PrefsNameCacheExist, CacheNotExist);
             }
             set
             {
