@@ -169,8 +169,8 @@ namespace Assets.Scripts.Com.Services.RichMedia {
             PlayerPrefs.SetInt(IsTransitionPrefsName, state ? 0 : 1);
         }
 
-        void OnApplicationPause(bool isActive) {
-            if (!isActive) {
+        void OnApplicationPause(bool pauseStatus) {
+            if (!pauseStatus) {
                 if (PlayerPrefs.GetInt(IsTransitionPrefsName) == 0 && !AbstractRichMediaBanner._IsShowed) {
                     Debug.Log("Show banner after pause");
                     StartBannersRequest();
