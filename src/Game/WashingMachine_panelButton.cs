@@ -30,8 +30,8 @@ namespace Assets.Scripts.Game
             {
                 // The picked renderer is taken out of the list, so the same button cannot be
                 // hidden twice.
-                var _ = this._sprites.RemoveRandomItem();
-                _.renderer.enabled = false;
+                var sprite = this._sprites.RemoveRandomItem();
+                sprite.renderer.enabled = false;
             }
         }
 

@@ -185,8 +185,8 @@ namespace Battery.Controllers
         {
             // With nothing saved, new data is created and the living room is filled, which
             // triggers the first save.
-            var str = PlayerPrefs.GetString("AppCache/Battery.cfg", null);
-            if (string.IsNullOrEmpty(str))
+            var jsonString = PlayerPrefs.GetString("AppCache/Battery.cfg", null);
+            if (string.IsNullOrEmpty(jsonString))
             {
                 InitializeData(Level.LivingRoom);
             }
@@ -194,7 +194,7 @@ namespace Battery.Controllers
             {
                 // Newtonsoft calls the only constructor with generate false, so room entries come
                 // only from the saved JSON.
-                _data = JsonConvert.DeserializeObject<BatterySystemData>(str);
+                _data = JsonConvert.DeserializeObject<BatterySystemData>(jsonString);
                 if (mData != null)
                 {
                     mData.OnValuesChanged += OnBatteryDataChangedHandler;

@@ -177,9 +177,9 @@ namespace Assets.Scripts.Com.Game {
 
 		protected void MoveTweenObjToPos(Vector2 newPos, bool isLocal) {
 			// Any running iTween on the visual is removed first so two moves don't fight.
-			iTween maChoker = _tweenObj.GetComponent<iTween>();
-			if(maChoker != null) {
-				DestroyObject(maChoker);
+			iTween runningTween = _tweenObj.GetComponent<iTween>();
+			if(runningTween != null) {
+				DestroyObject(runningTween);
 			}
 
 			iTween.MoveTo(_tweenObj, iTween.Hash(
