@@ -5,8 +5,6 @@ using static Assets.Scripts.Com.Enums;
 using Assets.Scripts.Com.Game;
 using Assets.Scripts.Com.Scenes;
 using UnityEngine;
-using System.Collections.Generic;
-using System.Linq;
 using Assets.Scripts.Com.Achives;
 
 namespace Assets.Scripts.Com.Game
