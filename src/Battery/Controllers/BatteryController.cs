@@ -83,7 +83,7 @@ namespace Battery.Controllers
         void CreateOnLevelController()
         {
             // The new object's own Awake removes it if a controller already exists in the scene.
-            GameObject batteryController = new GameObject("BatteryOnLevelController", typeof(BatteryOnLevelController));
+            new GameObject("BatteryOnLevelController", typeof(BatteryOnLevelController));
         }
 
         public void PickBattery()
