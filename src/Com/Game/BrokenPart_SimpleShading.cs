@@ -10,7 +10,7 @@ namespace Assets.Scripts.Com.Game
 		/// <summary>
 		/// Alpha last applied to the sprites: 1 is fully shown, 0 fully faded.
 		/// </summary>
-		protected float _currentSpiteAlpha = new float();
+		protected float _currentSpiteAlpha = 0f;
 		[ SerializeField]
 		protected float _fadeOutTime = 2f;
 
