@@ -29,7 +29,7 @@ namespace Assets.Scripts.Com.Achives
             _sprites = GetComponentsInChildren<tk2dSprite>().Where(a => a.name != "bg").ToList();
             SetSpritesColor(_notRecievedAchiveColor);
 
-            var medal = GetComponentsInChildren<Transform>().FirstOrDefault(a => a.CompareTag("AchivementMedal"));
+            var medal = GetComponentsInChildren<Transform>().FirstOrDefault(a => a.CompareTag(AchiveDirectory.AchiveMedalTag));
             
             if (medal != null)
                 _medal = medal.GetComponent<tk2dSprite>();
@@ -80,18 +80,18 @@ namespace Assets.Scripts.Com.Achives
                     SetSpritesColor(_recievedAchiveColor);
                     // Medal sprite ids follow rank order 1, 2, 0: bronze-like for Rank2, then
                     // Rank3, with 0 for the top rank, matching AchiveShow.
-                    SetMedal(1);
+                    SetMedal(AchiveDirectory.BronzeMedalSpriteID);
                     SetAchiveRequirementLabel(LocalizationManager.GetLocalizationObjectByKey(LocalizationKey.AchiveRequirementRank3), (achiveData.RequiredCount.AchiveRank3 - AchiveDirectory.GetAchiveCounter(achiveData)).ToString());
                     break;
                 case Enums.AchivesRanks.Rank3:
                     SetSpritesColor(_recievedAchiveColor);
-                    SetMedal(2);
+                    SetMedal(AchiveDirectory.SilverMedalSpriteID);
                     SetAchiveRequirementLabel(LocalizationManager.GetLocalizationObjectByKey(LocalizationKey.AchiveRequirementRank4), (achiveData.RequiredCount.AchiveRank4 - AchiveDirectory.GetAchiveCounter(achiveData)).ToString());
                     break;
                 case Enums.AchivesRanks.Rank4:
                     SetSpritesColor(_recievedAchiveColor);
                     // Rank4 is the last rank, so there is nothing left to show as a requirement.
-                    SetMedal(0);
+                    SetMedal(AchiveDirectory.GoldMedalSpriteID);
                     _labelAchiveRequirement.renderer.enabled = false;
                     break;
             }

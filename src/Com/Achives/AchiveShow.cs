@@ -42,21 +42,21 @@ namespace Assets.Scripts.Com.Achives
             _label.Commit();
             
             // Looks up the medal by tag under this popup only: the one closing before it is still there.
-            var medal = GetComponentsInChildren<Transform>().Select(a => a.gameObject).FirstOrDefault(a => a.CompareTag("AchivementMedal"));
+            var medal = GetComponentsInChildren<Transform>().Select(a => a.gameObject).FirstOrDefault(a => a.CompareTag(AchiveDirectory.AchiveMedalTag));
             if (medal != null)
             {
                 switch (AchiveDirectory.IsAchiveComplete(achive.Achive))
                 {
                     case Enums.AchivesRanks.Rank2:
-                        SetMedal(medal, 1);
+                        SetMedal(medal, AchiveDirectory.BronzeMedalSpriteID);
                         animPath = "AchiveRecivedBronze";
                         break;
                     case Enums.AchivesRanks.Rank3:
-                        SetMedal(medal, 2);
+                        SetMedal(medal, AchiveDirectory.SilverMedalSpriteID);
                         animPath = "AchiveRecivedSilver";
                         break;
                     case Enums.AchivesRanks.Rank4:
-                        SetMedal(medal, 0);
+                        SetMedal(medal, AchiveDirectory.GoldMedalSpriteID);
                         animPath = "AchiveRecivedGold";
                         break;
                 }
