@@ -15,7 +15,7 @@ namespace Assets.Scripts.Com.HomeScene
                 // Init runs before the scroll so the page is ready when it comes into view.
                 AnotherAppsManager.Instance.Init();
             
-                HomeSceneScreensManager.ScreenScreens(HomeSceneScreensManager.ScrollDown);
+                HomeSceneScreensManager.ScrollScreens(HomeSceneScreensManager.ScrollDown);
 
                 AnotherAppsManager.SetScrollEnable(true);
             }

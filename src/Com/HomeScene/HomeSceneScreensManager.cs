@@ -53,7 +53,7 @@ namespace Assets.Scripts.Com.HomeScene
             RichMediaShowStart(time);
         }
 
-        public static void ScreenScreens(int offset)
+        public static void ScrollScreens(int offset)
         {
             // The old screen is hidden before the index changes. Swapping these steps would hide
             // the new screen's buttons instead.

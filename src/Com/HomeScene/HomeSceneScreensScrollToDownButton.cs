@@ -10,7 +10,7 @@ namespace Assets.Scripts.Com.HomeScene
         /// </summary>
         protected override void Action()
         {
-            HomeSceneScreensManager.ScreenScreens(1);
+            HomeSceneScreensManager.ScrollScreens(1);
         }
 
     }

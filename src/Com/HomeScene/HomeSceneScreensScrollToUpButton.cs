@@ -6,7 +6,7 @@ namespace Assets.Scripts.Com.HomeScene
     {
         protected override void Action()
         {
-            HomeSceneScreensManager.ScreenScreens(HomeSceneScreensManager.ScrollUp);
+            HomeSceneScreensManager.ScrollScreens(HomeSceneScreensManager.ScrollUp);
             
             // This undoes the SetScrollEnable(true) made in HomeSceneAnotherAppScreenShow.
             AnotherAppsManager.SetScrollEnable(false);
