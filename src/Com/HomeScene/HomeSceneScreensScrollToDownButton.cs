@@ -10,7 +10,7 @@ namespace Assets.Scripts.Com.HomeScene
         /// </summary>
         protected override void Action()
         {
-            HomeSceneScreensManager.ScrollScreens(1);
+            HomeSceneScreensManager.ScrollScreens(HomeSceneScreensManager.ScrollDown);
         }
 
     }
