@@ -9,7 +9,7 @@ namespace Assets.Scripts.Com.Popups
         /// <summary>
         /// Each popup type should appear once, because lookups take the first match.
         /// </summary>
-        private static List<PopupData> _roomsData = new List<PopupData>
+        private static List<PopupData> _popupsData = new List<PopupData>
             {
                 new PopupData(Popup.UnlockLaboratory, "GUI/Popups/PopupUnlockLaboratory"),
                 new PopupData(Popup.UnlockItem, "GUI/Popups/PopupUnlockItem"),
@@ -23,7 +23,7 @@ namespace Assets.Scripts.Com.Popups
         /// </summary>
         public static PopupData GetPopupData(Popup popupType)
         {
-            var data = _roomsData.FirstOrDefault(a => a.PopupType == popupType);
+            var data = _popupsData.FirstOrDefault(a => a.PopupType == popupType);
 
             if (data == null)
             {
