@@ -27,7 +27,7 @@ namespace Assets.Scripts.Com
         private void OnDisable()
         {
             PopupManager.OnPopupHide -= PopupClose;
-            ChooseRoomManager.OnChooseRoomClose -= ChooseChooseClose;
+            ChooseRoomManager.OnChooseRoomClose -= ChooseRoomClose;
         }
 
         /// <summary>
@@ -98,13 +98,13 @@ namespace Assets.Scripts.Com
         {
             // Closing the chooser while still locked reopens the unlock popup, so the player loops
             // between the two until unlocking.
-            ChooseRoomManager.OnChooseRoomClose += ChooseChooseClose;
+            ChooseRoomManager.OnChooseRoomClose += ChooseRoomClose;
             ChooseRoomManager.Instance.ShowWindow();
         }
 
-        private void ChooseChooseClose()
+        private void ChooseRoomClose()
         {
-            ChooseRoomManager.OnChooseRoomClose -= ChooseChooseClose;
+            ChooseRoomManager.OnChooseRoomClose -= ChooseRoomClose;
             if (_roomData.IsLocked)
             {
                 Invoke("ShowLaboratoryUnlockPopup", 0.2f);
