@@ -76,10 +76,10 @@ namespace Assets.Scripts.Com
 
         void Start()
         {
-            UnitStartPos();
+            InitStartPos();
         }
 
-        protected virtual void UnitStartPos()
+        protected virtual void InitStartPos()
         {
             // Page index from the current x. With _offset -10 and x -20 it is 2. Abs discards the
             // sign.
