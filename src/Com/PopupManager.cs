@@ -54,8 +54,8 @@ namespace Assets.Scripts.Com
                 return;
             }
 
-            var popupData = PopupDictionary.GetPopupData(popupType).ResourcesPath;
-            var popupResource = Resources.Load(popupData);
+            var resourcesPath = PopupDictionary.GetPopupData(popupType).ResourcesPath;
+            var popupResource = Resources.Load(resourcesPath);
 
             // A missing prefab shows nothing and raises no event.
             if (popupResource != null)
