@@ -51,10 +51,10 @@ namespace Assets.Scripts.Com.Achives
                     Debug.Log("state = " + achive.Value.state);
                     if (achive.Value.state == GP_AchievementState.STATE_UNLOCKED)
                     {
-                        var temp = AchiveDirectory.FindAchiveViaGoggleAchiveId(achive.Value.id);
+                        var achiveData = AchiveDirectory.FindAchiveViaGoggleAchiveId(achive.Value.id);
                         // An unlocked online achievement is stored locally as having reached its
                         // rank 1 count.
-                        PlayerPrefs.SetInt(temp.AchivePrefsName, temp.RequiredCount.AchiveRank1);
+                        PlayerPrefs.SetInt(achiveData.AchivePrefsName, achiveData.RequiredCount.AchiveRank1);
                         Debug.Log("currentSteps = " + achive.Value.currentSteps);
                     }
                 }

@@ -108,11 +108,11 @@ namespace Assets.Scripts.Com.Achives
 
         }
 
-        private void SetAchiveRequirementLabel(LocalizationObject localeObject, string str)
+        private void SetAchiveRequirementLabel(LocalizationObject localeObject, string neededCount)
         {
             if (_labelAchiveRequirement != null)
             {
-                _labelAchiveRequirement.text = String.Format(localeObject.Text, str);
+                _labelAchiveRequirement.text = String.Format(localeObject.Text, neededCount);
                 _labelAchiveRequirement.scale = new Vector3(localeObject.FontScale * LocalizationManager.CurrentLocalization.FontScaleKoef, localeObject.FontScale * LocalizationManager.CurrentLocalization.FontScaleKoef, 1f);
             }
         }
