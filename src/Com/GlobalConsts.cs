@@ -22,8 +22,7 @@ namespace Assets.Scripts.Com
 		{
 			get
 			{
-				bool result = PlayerPrefs.GetInt(SoundStatePrefs, 0) == 0 ? true : false;
-				return result;
+				return PlayerPrefs.GetInt(SoundStatePrefs, 0) == 0;
 			}
 			set
 			{
@@ -53,8 +52,7 @@ namespace Assets.Scripts.Com
 		{
 			get
 			{
-				int result = PlayerPrefs.GetInt(RepairedItemsCountPrefs, 0);
-				return result;
+				return PlayerPrefs.GetInt(RepairedItemsCountPrefs, 0);
 			}
 			set
 			{

@@ -36,20 +36,17 @@ namespace Assets.Scripts.Com
 
 		public static string GetLevelName(Enums.Level level)
 		{
-			string result = _levelsData.FirstOrDefault(a => a.Level == level).LevelName;
-			return result;
+			return _levelsData.FirstOrDefault(a => a.Level == level).LevelName;
 		}
 
 		public static Enums.Level GetLevelId(string levelName)
 		{
-			Enums.Level result = _levelsData.FirstOrDefault(a => a.LevelName == levelName).Level;
-			return result;
+			return _levelsData.FirstOrDefault(a => a.LevelName == levelName).Level;
 		}
 
 		public static Enums.Level GetCurrentLevel()
 		{
-			Enums.Level result = GetLevelId(Application.loadedLevelName);
-			return result;
+			return GetLevelId(Application.loadedLevelName);
 		}
 	}
 }

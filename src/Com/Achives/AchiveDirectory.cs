@@ -92,17 +92,13 @@ namespace Assets.Scripts.Com.Achives
 		public static AchiveData FindAchiveViaEnum(Enums.Achives achiveType)
 		{
 			Init();
-			AchiveData result = _achives.Find(a => a.Achive == achiveType);
-
-			return result;
+			return _achives.Find(a => a.Achive == achiveType);
 		}
 
 		public static AchiveData FindAchiveViaGoggleAchiveId(string achiveId)
 		{
 			Init();
-			AchiveData result = _achives.Find(a => a.GoogleAchiveId == achiveId);
-
-			return result;
+			return _achives.Find(a => a.GoogleAchiveId == achiveId);
 		}
 
 		public static Enums.AchivesRanks IsAchiveComplete(Enums.Achives achiveType)
