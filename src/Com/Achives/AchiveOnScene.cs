@@ -119,7 +119,6 @@ namespace Assets.Scripts.Com.Achives
 
         private void SetMedal(int spriteID)
         {
-            var achiveData = AchiveDirectory.FindAchiveViaEnum(_achive);
             if (_medal != null)
             {
                 _medal.renderer.enabled = true;
