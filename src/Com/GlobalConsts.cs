@@ -67,8 +67,8 @@ namespace Assets.Scripts.Com
 			get
 			{
 				float progress = (float)System.Math.Round(CountRepairedToUnlockLaboratory / (float)NeededCountRepairedToUnlockLaboratory, 2);
-				progress = Mathf.Clamp((float)progress, 0, 1);
-				return (float)progress;
+				progress = Mathf.Clamp(progress, 0, 1);
+				return progress;
 			}
 		}
 
