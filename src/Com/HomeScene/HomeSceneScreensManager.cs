@@ -48,7 +48,7 @@ namespace Assets.Scripts.Com.HomeScene
         private void Start()
         {
             // The first ad check happens 2 seconds after the scene starts.
-            const float time = 1 + 1f;
+            const float time = 2f;
 
             RichMediaShowStart(time);
         }
