@@ -29,7 +29,7 @@ public class ScreenResolutionController
 	/// </summary>
 	public static void DetectDevice()
 	{
-		Resolution = new Vector2 (Screen.width, Screen.height);;
+		Resolution = new Vector2 (Screen.width, Screen.height);
 		// Rounding to two places turns 2048x1536 (1.3333) into exactly 1.33, so it meets the iPad
 		// limit below.
 		float Ratio =  (float) System.Math.Round((double)Resolution.x / (double)Resolution.y, 2);
