@@ -41,8 +41,7 @@ namespace Assets.Scripts.Com.Scenes
 		{
 			get
 			{
-				int result = PlayerPrefs.GetInt(Name + ChanceOfBreakagePrefsNamePostfix, 0);
-				return result;
+				return PlayerPrefs.GetInt(Name + ChanceOfBreakagePrefsNamePostfix, 0);
 			}
 			set
 			{
