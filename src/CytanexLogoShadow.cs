@@ -9,7 +9,7 @@ public class CytanexLogoShadow : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// Not called from the shown code; likely reached by name, so renaming it can break that link.
+    /// Not called from the code; likely reached by name, so renaming it can break that link.
     /// </summary>
     private void ShowShadow()
     {
