@@ -18,7 +18,7 @@ public static class FileSaver
         using (StreamWriter streamWriter = new System.IO.StreamWriter(relativePath + separator + fileName))
         {
             string json = JsonConvert.SerializeObject(data, Newtonsoft.Json.Formatting.Indented, new StringEnumConverter());
-            string saveObject = encodeToBase64 == true ? Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(json)) : json;
+            string saveObject = encodeToBase64 ? Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(json)) : json;
             streamWriter.Write(saveObject);
         }
 

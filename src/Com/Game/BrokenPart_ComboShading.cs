@@ -35,9 +35,9 @@ namespace Assets.Scripts.Com.Game
 			switch (currentPhase) 
 			{
 			case Enums.GamePhase.one:
-				return _instrumentPhaseOne == instrument ? true : false;
+				return _instrumentPhaseOne == instrument;
 			default:
-				return _instrument == instrument ? true : false;
+				return _instrument == instrument;
 			}
 		}
 

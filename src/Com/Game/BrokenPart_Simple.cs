@@ -19,7 +19,7 @@ namespace Assets.Scripts.Com.Game
 		// возврвщает bool - совпадает ли инструмент с необходимым
 		protected override bool Compare (Enums.Instruments instrument){
 			
-			return _instrument == instrument ? true : false;
+			return _instrument == instrument;
 		}
 
 		protected override Enums.Instruments RequestInstrument(){

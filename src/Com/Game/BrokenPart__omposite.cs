@@ -179,11 +179,11 @@ namespace Assets.Scripts.Com.Game
 			switch (_gameController.GetCurrentGamePhase ()) 
 			{			
 				case Enums.GamePhase.one:
-					_return = _phaseOneInstrument == instrument ? true : false;
+					_return = _phaseOneInstrument == instrument;
 					break;
 				
 				case Enums.GamePhase.three:
-					 _return = _phaseThreeInstrument == instrument ? true : false;	
+					 _return = _phaseThreeInstrument == instrument;	
 					break;
 			}
 			//если что-то пошло не так

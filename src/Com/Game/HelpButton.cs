@@ -66,7 +66,7 @@ namespace Assets.Scripts.Com.Game
                 // store opens.
                 if (_helpCounter > 2)
                 {
-                    if (_isHelpActive == true && _activeHelp == null)
+                    if (_isHelpActive && _activeHelp == null)
                     {
                         AbstractBrokenPart brokenPart = _gameController.GetRandomBrokenPart();
                         if (brokenPart != null)

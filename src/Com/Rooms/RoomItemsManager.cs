@@ -120,7 +120,7 @@ namespace Assets.Scripts.Com.Rooms
                 PlayerPrefs.SetInt(Application.loadedLevelName, 1);
                 // On a room's first load, breaks until the count reaches the max; with 0 already
                 // broken and a max of 3, this makes three calls.
-                for (int i = _items.ToList().Where(a => a.Broken == true).Count() + 1; i <= _maxBrokentItemCount; i++)
+                for (int i = _items.ToList().Where(a => a.Broken).Count() + 1; i <= _maxBrokentItemCount; i++)
                 {
                     BrokeRandomItem();
                 }

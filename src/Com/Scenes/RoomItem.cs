@@ -27,7 +27,7 @@ namespace Assets.Scripts.Com.Scenes
 			Level = level;
 			Item = item;
 			Name = name;
-			Broken = PlayerPrefs.GetInt(Name, 0) == 0 ? false : true;
+			Broken = PlayerPrefs.GetInt(Name, 0) != 0;
 			ResourcesPath = resourcesPath;
 			Achive = achive;
 			CartoonID = cartoonID;

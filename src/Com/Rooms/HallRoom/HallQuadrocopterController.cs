@@ -65,7 +65,7 @@ namespace Assets.Scripts.Com.Rooms.HallRoom
 
         private IEnumerator VisibleOfMovingBlades(tk2dSprite blade)
         {
-            blade.ShowFromAlpha(0.2f); ;
+            blade.ShowFromAlpha(0.2f);
             yield return new WaitForSeconds(14f);
             blade.HideToAlpha(0.2f);
         }
