@@ -80,9 +80,9 @@ namespace Assets.Scripts.Com.Scenes
         /// Unity passes true when the app pauses and false when it resumes, so this loads the
         /// cached level on resume once the flag is set.
         /// </summary>
-        private void OnApplicationPause(bool isActive)
+        private void OnApplicationPause(bool pauseStatus)
         {
-            if (!isActive && _isAllowSceneActicationOnAppPause)
+            if (!pauseStatus && _isAllowSceneActicationOnAppPause)
             {
                 AllowSceneActivation();
             }
